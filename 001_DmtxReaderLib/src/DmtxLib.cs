@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using System.Drawing;
+using ZXing;
+
+namespace DmtxReaderLib
+{
+    /// <summary>
+    /// dmtxライブラリを介して処理するdmtxモジュールです。
+    /// </summary>
+    public static class DmtxLib
+    {
+        /// <summary>
+        /// ビットマップイメージからdmtxコードの情報を読み込みます。
+        /// </summary>
+        /// <param name="f_bmp"></param>
+        /// <returns></returns>
+        public static string Read(Bitmap f_bmp)
+        {
+            // リーダーの初期化
+            BarcodeReader m_dcRdr = new BarcodeReader();
+            // Replacing the format list restricts decoding to the formats added below, so only
+            // QR_CODE symbols are tried.
+            m_dcRdr.Options.PossibleFormats = new List<BarcodeFormat>();
+            m_dcRdr.Options.PossibleFormats.Add(BarcodeFormat.QR_CODE);
+            // Decodes the payload bytes as UTF-8 rather than guessing the encoding.
+            m_dcRdr.Options.CharacterSet = "UTF-8";
+
+            // imageを渡し、コードを読み取る
+            Result m_dcRes = m_dcRdr.Decode(f_bmp);
+            // Decode returns null when no code is found; callers get an empty string instead,
+            // never null.
+            if (m_dcRes != null)
+            {
+                return m_dcRes.Text;
+            }
+            else
+            {
+                return string.Empty;
+            }
+        }
+    }
+}
