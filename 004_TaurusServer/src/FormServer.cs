@@ -26,6 +26,7 @@ namespace TaurusServer
         public int server_port;
         public bool enable_log;
         public Socket queueSocket;                        // The application that should receive the status communication
+        private System.Diagnostics.Process queueProcess;
 
         public bool startup_queue_window;
         public string communication_protocol;
@@ -542,9 +543,9 @@ namespace TaurusServer
         {
             try
             {
-                if (System.Diagnostics.Process.GetProcessesByName("LfSeriesQueue").Length < 1)
+                if (queueProcess == null || queueProcess.HasExited)
                 {
-                    System.Diagnostics.Process.Start(pathVirgoQueue);
+                    queueProcess = System.Diagnostics.Process.Start(pathVirgoQueue);
                 }
             }
             catch (Exception exc)
@@ -810,7 +811,7 @@ namespace TaurusServer
             // Run Virgo Queue after startup
             try
             {
-                System.Diagnostics.Process.Start(pathVirgoQueue);
+                queueProcess = System.Diagnostics.Process.Start(pathVirgoQueue);
             }
             catch (Exception exc)
             {
