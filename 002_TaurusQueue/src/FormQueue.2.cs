@@ -725,8 +725,8 @@ namespace TaurusQueue
             this.CURRENT_DATE_AND_HOUR_PATTERN = datePattern + " H:mm";
             try
             {
-               this.imgCheckboxCompleted = Image.FromFile(this.pathCheckboxCompleted);
-                this.imgCheckboxNotCompleted = Image.FromFile(this.pathCheckboxNotCompleted);
+               this.imgCheckboxCompleted = Image.FromFile(this.pathCheckboxCompleted.Replace('\\', '/'));
+                this.imgCheckboxNotCompleted = Image.FromFile(this.pathCheckboxNotCompleted.Replace('\\', '/'));
             }
             catch (Exception)
             {
@@ -757,6 +757,10 @@ namespace TaurusQueue
                     if (!this.bwContactServer.IsBusy == true)
                     {
                         this.bwContactServer.RunWorkerAsync();
+                    }
+                    if (!this.bwCheckLanguage.IsBusy == true)
+                    {
+                        this.bwCheckLanguage.RunWorkerAsync();
                     }
                 }
             }
@@ -816,6 +820,63 @@ namespace TaurusQueue
             }
         }
 
+        //un giro del collegamento al server LF Control: connessione e registrazione, poi lettura dei messaggi
+        private void bwContactServer_DoWork(object sender, DoWorkEventArgs e)
+        {
+            try
+            {
+                if (this.form_queue_connesso_a_server == false)
+                {
+                    try
+                    {
+                        this.clientSocket.Connect(new System.Net.IPEndPoint(System.Net.IPAddress.Parse(this.server_ip), this.server_port));
+                    }
+                    catch (SocketException exc) when (exc.SocketErrorCode == SocketError.WouldBlock || exc.SocketErrorCode == SocketError.InProgress)
+                    {
+                        //il socket non è bloccante: attendo che la connessione sia pronta per scrivere
+                        this.clientSocket.Poll(this.clientSocket.SendTimeout * 1000, SelectMode.SelectWrite);
+                    }
+                    this.clientSocket.Send(this.ascii_enc.GetBytes("QUEUE WINDOW!"));
+                    this.form_queue_connesso_a_server = true;
+                }
+                else if (this.clientSocket.Poll(100000, SelectMode.SelectRead))
+                {
+                    byte[] receiveBuffer = new byte[65536];
+                    int length = this.clientSocket.Receive(receiveBuffer);
+                    if (length == 0)    //il server ha chiuso la connessione
+                    {
+                        throw new SocketException((int)SocketError.ConnectionReset);
+                    }
+                    string received = this.ascii_enc.GetString(receiveBuffer, 0, length);
+                    if (received.Contains("READ JOBS"))
+                    {
+                        this.JobsQueueList = this.ReturnJobsQueueList(File.ReadAllText(this.pathJobsQueue).Split('!'));
+                        this.UpdateDataGridQueueProcessor(this.JobsQueueList);
+                    }
+                    if (received.Contains("CHANGE LANGUAGE"))
+                    {
+                        this.BeginInvoke(new MethodInvoker(this.ImpostaLingua));
+                    }
+                }
+            }
+            catch (SocketException exc)
+            {
+                //connessione persa o non riuscita: nuovo socket con le stesse opzioni, al prossimo giro mi riconnetto
+                this.LogErrorProcessor("QUEUE NOT CONNECTED TO THE SERVER: " + exc.GetType() + "\r\n" + exc.Message);
+                this.clientSocket.Close();
+                this.clientSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                this.clientSocket.ReceiveTimeout = 2000;
+                this.clientSocket.SendTimeout = 2000;
+                this.clientSocket.Blocking = false;
+                this.form_queue_connesso_a_server = false;
+                Thread.Sleep(1000);
+            }
+            catch (IOException exc)
+            {
+                this.LogErrorProcessor("COULD NOT READ THE JOBS QUEUE: " + exc.GetType() + "\r\n" + exc.Message);
+            }
+        }
+
         private void bwContactServer_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
         }
@@ -850,6 +911,50 @@ namespace TaurusQueue
                 {
                     this.clientSocket.Close();
                 }
+            }
+        }
+
+        //carica le stringhe della queue nella lingua selezionata in Languages.xml
+        public void ImpostaLingua()
+        {
+            try
+            {
+                this.XmlLanguages = new XmlDocument();
+                this.XmlLanguages.Load(this.pathLanguages);
+                this.lingua_selezionata = Convert.ToInt32(this.XmlLanguages.DocumentElement.SelectSingleNode("SelectedLanguage").InnerText);
+                this.NodoLinguaSelezionata = this.XmlLanguages.DocumentElement.SelectNodes("Language")[this.lingua_selezionata];
+                this.NodoLinguaAltriTesti = this.NodoLinguaSelezionata.SelectSingleNode("OtherTexts");
+                this.NodoLinguaSettings = this.NodoLinguaSelezionata.SelectSingleNode("Settings");
+                foreach (string key in new string[] { QueueFormText_Key, QueueJobCode_Key, QueueCustomer_Key, QueueOrder_Key, QueueFile_Key, QueueMaterial_Key, QueueLD_Key, QueueLTD_Key, QueueShow_Key, QueueFileStatusConf_Key, QueueCompleted_Key, QueueNotCompleted_Key, QueueUnlimited_Key, QueueDeleteFile_Key, QueueYes_Key, QueueNo_Key })
+                {
+                    this.QueueTexts[key] = this.NodoLinguaAltriTesti.SelectSingleNode(key).InnerText;
+                }
+                this.Text = this.QueueTexts[QueueFormText_Key];
+                this.columnJobName.HeaderText = this.QueueTexts[QueueJobCode_Key];
+                this.columnCustomer.HeaderText = this.QueueTexts[QueueCustomer_Key];
+                this.columnJobNumber.HeaderText = this.QueueTexts[QueueOrder_Key];
+                this.columnFileName.HeaderText = this.QueueTexts[QueueFile_Key];
+                this.columnMaterial.HeaderText = this.QueueTexts[QueueMaterial_Key];
+                this.columnLayoutsDone.HeaderText = this.QueueTexts[QueueLD_Key];
+                this.columnLayoutsToDo.HeaderText = this.QueueTexts[QueueLTD_Key];
+                //le righe si ricostruiscono al prossimo READ JOBS con i nuovi testi
+                this.old_JobsQueueList = new List<ClassJob>();
+                this.dataGridQueue.Refresh();
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show("COULD NOT SET LANGUAGE\r\n" + e.Message, "ERROR");
+            }
+        }
+
+        //se la lingua selezionata in Languages.xml è cambiata la reimposto
+        public void CheckSelectedLanguage()
+        {
+            XmlDocument xmlLanguages = new XmlDocument();
+            xmlLanguages.Load(this.pathLanguages);
+            if (Convert.ToInt32(xmlLanguages.DocumentElement.SelectSingleNode("SelectedLanguage").InnerText) != this.lingua_selezionata)
+            {
+                this.Invoke(new MethodInvoker(this.ImpostaLingua));
             }
         }
 

@@ -657,6 +657,7 @@ public class ClassPdfProc
                 if (dp.Vertices.Count > 2)
                 {
                     dp = this.SetNewFigureOrigin(dp, minXY);
+                    f_figures_list[p] = dp;
 
                     // minXY is a vertex taken from the original, so IndexOf finds it in the
                     // rotated copy as well.
@@ -671,8 +672,7 @@ public class ClassPdfProc
                         fullReversedDp.Layer = dp.Layer;
                         EntityColor c_line = dp.Color;
                         fullReversedDp.Color = c_line;
-                        // The reversed copy keeps the rotated start as its last vertex. The figure
-                        // is stored only in this branch.
+                        // The reversed copy keeps the rotated start as its last vertex.
                         for (int i = dp.Vertices.Count - 1; i >= 0; i -= 1) { fullReversedDp.Vertices.Add(dp.Vertices[i]); }
 
                         f_figures_list[p] = fullReversedDp;

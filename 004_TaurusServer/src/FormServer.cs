@@ -661,7 +661,7 @@ namespace TaurusServer
             dataPath = homePath + "Data\\";
             reportPath = homePath + "Report\\AlertLogs\\Server\\";
             pathServerSettings = dataPath + "Server settings.txt";
-            pathVirgoQueue = homePath + "LfSeriesQueue.exe";
+            pathVirgoQueue = (homePath + "LfSeriesQueue.exe").Replace('\\', '/');
             pathJobsQueue = dataPath + "JobsQueue.txt";
             pathLogError = reportPath + "Server Log " + DateTime.Now.ToString(CURRENT_DATE_PATTERN) + ".txt";
 

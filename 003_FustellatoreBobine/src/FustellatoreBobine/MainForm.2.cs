@@ -8,21 +8,7 @@ using System.Management;
 using Microsoft.Win32;
 using System.Resources;
 
-using WW.Cad.Drawing;
-using WW.Cad.Drawing.GDI;
-using WW.Cad.IO;
-using WW.Cad.Model;
-using WW.Cad.Model.Entities;
-using WW.Cad.Model.Tables;
-using WW.Drawing;
-using WW.Drawing.Printing;
-using WW.Math;
-using WW.Text.Bidi;
-using WW.Actions;
 
-using tcp;
-using ProtocolloSK;
-using MaterialClass;
 
 namespace FustellatoreBobine
 {

@@ -10,9 +10,6 @@ using System.Threading;
 using System.Diagnostics;
 using System.Text;
 using System.Net.Sockets;
-using WW.Pdf;
-using WW.Imaging;
-using man_reader;
 
 namespace FustellatoreBobine {
 	public partial class MainForm : Form {
@@ -438,6 +435,7 @@ namespace FustellatoreBobine {
 		/// </summary>
 		public MainForm() {
 			InitializeComponent();
+			AvvioCM();
 		}
 
         /// <summary>

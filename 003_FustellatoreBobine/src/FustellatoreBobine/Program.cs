@@ -7,21 +7,15 @@ using System.Xml;
 using System.Drawing;
 using System.Management;
 using System.Collections.Generic;
-using WW.Cad.Drawing;
-using WW.Cad.Drawing.Devices;
-using WW.Cad.Drawing.GDI;
-using WW.Cad.Base;
-using WW.Cad.Model;
-using WW.Cad.Model.Entities;
-using WW.Cad.Model.Tables;
-using WW.Drawing;
-using WW.Math;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Linq;
 using System.IO.Ports;
 using System.Security.Permissions;
 using System.Drawing.Drawing2D;
+using ClassJob = TaurusServer.FormServer.ClassJob;
+using JobFileData = TaurusServer.FormServer.JobFileData;
+using Module1 = TaurusServer.Module1;
 
 
 namespace FustellatoreBobine

@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace FustellatoreBobine
+{
+    public partial class UnitAccessForm : Form
+    {
+    }
+}
