@@ -835,6 +835,11 @@ namespace TaurusQueue
                     {
                         //il socket non è bloccante: attendo che la connessione sia pronta per scrivere
                         this.clientSocket.Poll(this.clientSocket.SendTimeout * 1000, SelectMode.SelectWrite);
+                        int socketError = (int)this.clientSocket.GetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Error);
+                        if (socketError != 0)
+                        {
+                            throw new SocketException(socketError);
+                        }
                     }
                     this.clientSocket.Send(this.ascii_enc.GetBytes("QUEUE WINDOW!"));
                     this.form_queue_connesso_a_server = true;

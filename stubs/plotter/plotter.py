@@ -14,6 +14,7 @@ Command set (CM -> plotter; HP-GL-like, every command ends with ';'):
   OS;             status query               -> "OS:<n>\\r\\n"  0 ready, 1 lever up, 2 no media
   IN;             init cutter
   FS<n>; VS<n>;   knife force, speed
+  AS<n>;          cut acceleration 1-3 (advanced setting CUT ACCELERATION)
   PU<x>,<y>;      move with the knife up (plotter units, 0.025 mm)
   PD<x>,<y>,...;  cut through the points
   FW<mm>; BW<mm>; media forward / backward by mm
@@ -28,6 +29,7 @@ import os, select, sys, time
 
 port, serial, log = sys.argv[1], sys.argv[2], sys.argv[3]
 fd = os.open(port, os.O_RDWR | os.O_NOCTTY)
+open(log, "a").close()  # the log exists once the stand-in listens
 buf = b""
 while True:
     r, _, _ = select.select([fd], [], [], 0.1)

@@ -26,6 +26,7 @@ namespace FustellatoreBobine
             // Same date patterns as the server and the queue.
             this.CURRENT_DATE_PATTERN = CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern.Replace("/", "-");
             this.CURRENT_DATE_AND_HOUR_PATTERN = this.CURRENT_DATE_PATTERN + " H:mm";
+            this.numeri_decimali_con_virgola = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator == ",";
 
             // '/' after the exe folder, so the image paths below also suit Image.FromFile.
             this.path_HOME = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "/";
@@ -54,6 +55,7 @@ namespace FustellatoreBobine
             this.path_VirgoQueue = this.path_HOME + "LfSeriesQueue.exe";
             this.nome_processo_virgo_server = "TaurusServer";
             this.path_VirgoServer = this.path_HOME + "TaurusServer.exe";
+            this.mySwLicense = new ClassSwLicense { path_LicenseClient = this.path_HOME + "license_client.exe" };
             this.path_Manual = this.path_HOME + "Manual/";
             this.path_HOME_INTERFACE = this.path_HOME + "interface/";
             this.path_img_color_calibration = this.path_HOME_INTERFACE + "color calibration.png";
@@ -101,7 +103,12 @@ namespace FustellatoreBobine
             if (this.double_plotters)
             {
                 this.selected_plotters.Add(this.secondaryPlotter);
-                foreach (Control c in new Control[] { tabPlotterSelector, tbOffsetX2, tbOffsetY2, tbForce2, tbSpeed2, lblN1_OffX, lblN2_OffX, lblN1_OffY, lblN2_OffY, lblN1_Force, lblN2_Force, s.tabSettingsPlotter,
+                // The designer keeps the rows and columns of the second plotter's boxes at 0%.
+                this.tabTopLeft.ColumnStyles[0].Width = this.tabTopLeft.ColumnStyles[4].Width = 6f;
+                this.tabTopLeft.RowStyles[3].Height = this.tabTopLeft.RowStyles[7].Height = 7.5f;
+                this.tabForceSpeed.ColumnStyles[3].Width = 8f;
+                this.tabForceSpeed.ColumnStyles[4].Width = 22.48062f;
+                foreach (Control c in new Control[] { tabPlotterSelector, cbLockForceSpeed, tbOffsetX2, tbOffsetY2, tbForce2, tbSpeed2, lblN1_OffX, lblN2_OffX, lblN1_OffY, lblN2_OffY, lblN1_Force, lblN2_Force, s.tabSettingsPlotter,
                     s.tbDeltaX2, s.tbDeltaY2, s.tbBlankDeltaX2, s.tbBlankDeltaY2, s.tbCorrectionX2, s.tbCorrectionY2, s.tbRotation2, s.tbAreaX2, s.tbAreaY2, s.tbAreaWidth2, s.tbAreaHeight2 })
                 {
                     c.Visible = true;
@@ -116,10 +123,17 @@ namespace FustellatoreBobine
             {
                 s.selected_plotters_settings.Add(plotter.Settings);
                 stato += CercaPlotter(plotter) + "   ";
+                // With two plotters each one keeps its cut settings in its own file (CaricaSettaggiTaglio).
+                string salvati = this.path_HOME_DATA + "SavedSettings " + plotter.SerialNumber + ".xml";
+                if (this.double_plotters && !File.Exists(salvati)) { File.Copy(this.path_HOME_DATA + "SavedSettings.xml", salvati); }
             }
+            AvvioDialoghi();
+            AvvioCamere();
+            AvvioLingua();
             this.lblStatus.Text = stato.Trim();
             this.old_form_width = this.Width;
             WriteLog("CM STARTED: " + this.lblStatus.Text);
+            AvvioServer();
             this.objSplashForm.Close();
         }
 
@@ -150,6 +164,8 @@ namespace FustellatoreBobine
                         this.sync_cut_thresh = Convert.ToInt32(valuestring);
                     else if (valore.Contains("CUT ACCELERATION"))
                         this.cut_acc = Convert.ToInt32(valuestring);
+                    else if (valore.Contains("MARK THRESHOLD VALUE"))
+                        this.mark_threshold = Convert.ToInt32(valuestring);
                     else if (valore.Contains("BARCODE READ RETRIES"))
                         this.barcode_read_retries = Convert.ToInt32(valuestring);
                     else if (valore.Contains("SAVE BARCODE ERROR PREVIEW"))
@@ -243,7 +259,6 @@ namespace FustellatoreBobine
             {
                 testo = GetStringWithPlotterNum(f_plotter, "NO PLOTTER ANSWERS ON " + f_plotter.serialPort.PortName);
             }
-            (f_plotter == this.primaryPlotter ? cbPrimaryLed : cbSecondaryLed).Checked = f_plotter.SerialNumber.Length > 0;
             WriteLog(testo);
             return testo;
         }
@@ -313,6 +328,7 @@ namespace FustellatoreBobine
             }
             if (this.clientSocket != null)
                 this.clientSocket.Close();
+            FermaServer();
             bel();
         }
 

@@ -2496,8 +2496,8 @@ namespace FustellatoreBobine
         #endregion
 
         /// <summary>
-        /// Cancel only closes the form. Nothing copies the fields back or sets SaveSettings, so the
-        /// caller still sees SaveSettings as false unless something else changes it.
+        /// Cancel only closes the form. SaveSettings stays false, so SettingsForm_VisibleChanged puts the
+        /// kept Load_ values back into the boxes.
         /// </summary>
         private void btnCancOldOff_Click(object sender, EventArgs e)
         {

@@ -10,7 +10,9 @@ namespace FustellatoreBobine
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new MainForm());
+            MainForm mainForm = new MainForm();
+            if (mainForm.ControlloLicenza())
+                Application.Run(mainForm);
         }
     }
 }

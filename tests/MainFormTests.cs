@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using FustellatoreBobine;
+using Xunit;
+
+namespace Tests
+{
+    // The real MainForm against the plotter stand-in (stubs/plotter: socat pty pairs, plotter.py);
+    // the test process runs with LD_PRELOAD=stubs/plotter/ptyioctl.so (README's test command).
+    public class MainFormTests : IDisposable
+    {
+        static readonly string Home = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
+        static readonly string Stubs = Path.GetFullPath(Path.Combine(Home, "../../../stubs/plotter"));
+        readonly string settingsPath = Path.Combine(Home, "Data", "Double plotter settings.txt"), savedSettings;
+        readonly string dir = "/tmp/lfcmtest" + Process.GetCurrentProcess().Id;
+        readonly List<Process> processes = new List<Process>();
+        MainForm form;
+        Thread ui;
+
+        public MainFormTests()
+        {
+            savedSettings = File.ReadAllText(settingsPath);
+            Directory.CreateDirectory(dir);
+            File.Delete(Path.Combine(Home, "Data", "Advanced settings.txt"));
+        }
+
+        public void Dispose()
+        {
+            if (form != null && !form.IsDisposed) Close();
+            foreach (var p in processes) { try { p.Kill(); p.WaitForExit(); } catch (InvalidOperationException) { } }
+            File.WriteAllText(settingsPath, savedSettings);
+            Directory.Delete(dir, true);
+        }
+
+        Process Run(string file, string args)
+        {
+            var p = Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardError = true });
+            processes.Add(p);
+            return p;
+        }
+
+        // A pty pair per plotter; a stand-in answers on the ones listed in answering.
+        MainForm Start(bool two, params int[] answering)
+        {
+            for (int i = 1; i <= 2; i++)
+            {
+                Run("socat", $"pty,raw,echo=0,link={dir}/cm{i} pty,raw,echo=0,link={dir}/plotter{i}");
+                for (int t = 0; t < 50 && !File.Exists($"{dir}/plotter{i}"); t++) Thread.Sleep(100);
+                if (answering.Contains(i)) Run("python3", $"{Stubs}/plotter.py {dir}/plotter{i} LF20000{i} {dir}/plotter{i}.log");
+            }
+            StandIn.Wait(dir);
+            File.WriteAllText(settingsPath, $"_DOUBLE PLOTTERS (ON/OFF): {(two ? "ON" : "OFF")}\r\n_PRIMARY PLOTTER PORT: {dir}/cm1\r\n_SECONDARY PLOTTER PORT: {dir}/cm2\r\n");
+            // the form runs on its own UI thread, as the program does
+            var shown = new ManualResetEvent(false);
+            ui = new Thread(() => { form = new MainForm(); form.Shown += (s, e) => shown.Set(); Application.Run(form); }) { IsBackground = true };
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            Assert.True(shown.WaitOne(30000));
+            return form;
+        }
+
+        void Close()
+        {
+            form.Invoke(new Action(form.Close));
+            ui.Join(10000);
+        }
+
+        T On<T>(Func<T> f) => (T)form.Invoke(f);
+
+        // The stand-in sends these lines to the CM; the CM then reads them as the DataReceived handler would.
+        void Send(string line)
+        {
+            File.WriteAllText($"{dir}/plotter1.log.tmp", line + "\n");
+            File.Move($"{dir}/plotter1.log.tmp", $"{dir}/plotter1.log.send");
+            for (int t = 0; t < 50 && File.Exists($"{dir}/plotter1.log.send"); t++) Thread.Sleep(50);
+            Thread.Sleep(100);
+            form.CheckSerialData(form.primaryPlotter.serialPort);
+        }
+
+        [Fact]
+        public void StartFindsThePlotterAndSettings()
+        {
+            Start(false, 1);
+
+            Assert.Equal("LF200001", form.primaryPlotter.SerialNumber);
+            Assert.True(form.primaryPlotter.serialPort.IsOpen, "port not open: is LD_PRELOAD=stubs/plotter/ptyioctl.so set?");
+            Assert.Equal("SN;", File.ReadAllLines($"{dir}/plotter1.log")[0]);
+            Assert.False(form.double_plotters);
+            Assert.Equal(new[] { form.primaryPlotter }, form.selected_plotters);
+            Assert.Same(form.objSettingsForm.primary_plotter_settings, form.primaryPlotter.Settings);
+            // the cut-setting controls match the shipped default entry of SavedSettings.xml
+            var doc = new XmlDocument();
+            doc.Load(Path.Combine(Home, "Data", "SavedSettings.xml"));
+            var entry = doc.LastChild.FirstChild.ChildNodes.Cast<XmlNode>().Select(n => n.Name).ToList();
+            Assert.Equal(form.primaryPlotter.ControlliSettaggiTaglio.Select(c => c.Name).Concat(new[] { "Name" }), entry);
+            // advanced settings written with every key, then read back
+            string advanced = File.ReadAllText(Path.Combine(Home, "Data", "Advanced settings.txt"));
+            Assert.Equal(12, advanced.Split('_').Length - 1);
+            Assert.Equal(Home + "/Data\\", form.path_HOME_DATA);
+            Assert.Equal(160, form.sync_cut_thresh);
+            Assert.Equal(3, form.cut_acc);
+            Assert.Equal("LED9;", form.switch_on_led_string);
+            Assert.True(form.enable_negative_coor);
+            Assert.False(form.developer_mode);
+            string log = Directory.GetFiles(Path.Combine(Home, "Report", "AlertLogs", "CM")).Select(File.ReadAllText).Single(t => t.Contains("LF200001"));
+            Assert.Contains("CM STARTED: PLOTTER SN LF200001", log);
+
+            Close();
+            Assert.False(ui.IsAlive);
+            Assert.False(form.primaryPlotter.serialPort.IsOpen);
+        }
+
+        [Fact]
+        public void TwoPlottersOneNotAnsweringStillOpens()
+        {
+            Start(true, 1);
+
+            Assert.True(form.double_plotters);
+            Assert.Equal("LF200001", form.primaryPlotter.SerialNumber);
+            Assert.Equal("", form.secondaryPlotter.SerialNumber);
+            Assert.Equal(new[] { form.primaryPlotter, form.secondaryPlotter }, form.selected_plotters);
+            Assert.True(On(() => form.Controls.Find("tabPlotterSelector", true)[0].Visible));
+            Assert.Contains("PLOTTER NR.1 - NO PLOTTER ANSWERS ON " + dir + "/cm2", On(() => form.Controls.Find("lblStatus", true)[0].Text));
+        }
+
+        [Fact]
+        public void CreateAdvancedSettingsAddsOnlyMissingKeys()
+        {
+            Start(false, 1);
+            form.path_AdvancedSettings = dir + "/advanced.txt";
+            File.WriteAllText(form.path_AdvancedSettings, "_CUT DELAY: 7\r\n_DEVELOPER MODE (ON/OFF): ON\r\n");
+
+            form.CreateAdvancedSettings();
+
+            string[] lines = File.ReadAllLines(form.path_AdvancedSettings);
+            Assert.Equal(12, lines.Length);
+            Assert.Equal(new[] { "_CUT DELAY: 7", "_DEVELOPER MODE (ON/OFF): ON" }, lines.Take(2));
+            Assert.Single(lines, l => l.StartsWith("_CUT DELAY"));
+            Assert.Single(lines, l => l.StartsWith("_DEVELOPER MODE"));
+            form.CreateAdvancedSettings();
+            Assert.Equal(12, File.ReadAllLines(form.path_AdvancedSettings).Length);
+        }
+
+        [Fact]
+        public void GetStringWithPlotterNumWithOneAndTwoPlotters()
+        {
+            Start(false, 1);
+            Assert.Equal("LEVER UP", form.GetStringWithPlotterNum(form.primaryPlotter, "LEVER UP"));
+            form.double_plotters = true;
+            Assert.Equal("PLOTTER NR.2 - LEVER UP", form.GetStringWithPlotterNum(form.primaryPlotter, "LEVER UP"));
+            Assert.Equal("PLOTTER NR.1 - LEVER UP", form.GetStringWithPlotterNum(form.secondaryPlotter, "LEVER UP"));
+        }
+
+        [Fact]
+        public void CheckSerialDataDancerReading()
+        {
+            Start(false, 1);
+            Send("250");
+            Assert.Equal(50, form.dancer_height_val);
+            Assert.Same(form.primaryPlotter.serialPort, form.dancer_serial_port);
+            Send("150");
+            Assert.Equal(0, form.dancer_height_val);
+        }
+
+        [Fact]
+        public void CheckSerialDataPrinterMessages()
+        {
+            Start(false, 1);
+            Send("PRINTER STOP");
+            Assert.True(form.printer_issues);
+            Send("PRINTER STOP\nPRINTER START");
+            Assert.False(form.printer_issues);
+            Send("PRINTER MATERIAL END");
+            Send("PRINTER MATERIAL END");
+            Assert.Equal(2, form.printer_material_end_count);
+            Assert.False(form.paper_missing);
+            Send("NO MEDIA");
+            Assert.True(form.paper_missing);
+            Send("PRINTER COUNT RESET");
+            Assert.Equal(0, form.printer_material_end_count);
+            Assert.False(form.paper_missing);
+        }
+    }
+}
