@@ -21,7 +21,6 @@ namespace Tests
         readonly string dir = "/tmp/lfcmtest" + Process.GetCurrentProcess().Id;
         readonly List<Process> processes = new List<Process>();
         MainForm form;
-        Thread ui;
 
         public MainFormTests()
         {
@@ -56,22 +55,14 @@ namespace Tests
             }
             StandIn.Wait(dir);
             File.WriteAllText(settingsPath, $"_DOUBLE PLOTTERS (ON/OFF): {(two ? "ON" : "OFF")}\r\n_PRIMARY PLOTTER PORT: {dir}/cm1\r\n_SECONDARY PLOTTER PORT: {dir}/cm2\r\n");
-            // the form runs on its own UI thread, as the program does
-            var shown = new ManualResetEvent(false);
-            ui = new Thread(() => { form = new MainForm(); form.Shown += (s, e) => shown.Set(); Application.Run(form); }) { IsBackground = true };
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
-            Assert.True(shown.WaitOne(30000));
+            // the form runs on the tests' UI thread, as the program runs it on its own
+            form = StandIn.OnUi(() => { var f = new MainForm(); f.Show(); return f; });
             return form;
         }
 
-        void Close()
-        {
-            form.Invoke(new Action(form.Close));
-            ui.Join(10000);
-        }
+        void Close() => StandIn.OnUi(() => { form.Close(); return 0; });
 
-        T On<T>(Func<T> f) => (T)form.Invoke(f);
+        T On<T>(Func<T> f) => StandIn.OnUi(f);
 
         // The stand-in sends these lines to the CM; the CM then reads them as the DataReceived handler would.
         void Send(string line)
@@ -112,7 +103,7 @@ namespace Tests
             Assert.Contains("CM STARTED: PLOTTER SN LF200001", log);
 
             Close();
-            Assert.False(ui.IsAlive);
+            Assert.True(form.IsDisposed);
             Assert.False(form.primaryPlotter.serialPort.IsOpen);
         }
 

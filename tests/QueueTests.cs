@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The real FormServer and the real FormQueue shown on one UI thread (Mono's X11 driver wants one), on a free
+    // The real FormServer and the real FormQueue shown on the tests' one UI thread (Mono's X11 driver wants one), on a free
     // loopback port written to Data\Server settings.txt; a socket client plays the cutting manager. The forms are
     // made on the test thread, so their workers report on pool threads, as they do in the programs under Mono.
     public class QueueTests : IDisposable
@@ -24,7 +24,6 @@ namespace Tests
         static readonly string LogDir = Path.Combine(Home, "Report", "AlertLogs", "Queue");
         readonly string savedSettings = File.ReadAllText(SettingsPath), savedLanguages = File.ReadAllText(LanguagesPath);
         readonly int port;
-        readonly Thread ui;
         FormServer server;
         FormQueue queue;
 
@@ -36,14 +35,10 @@ namespace Tests
             File.WriteAllText(SettingsPath, System.Text.RegularExpressions.Regex.Replace(savedSettings, @"SERVER PORT: *\d+", "SERVER PORT: " + port));
             File.WriteAllText(LanguagesPath, Select(0));
             var first = new FormServer();
-            var shown = new ManualResetEvent(false);
-            ui = new Thread(() => { first.Show(); shown.Set(); Application.Run(); }) { IsBackground = true };
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.Start();
             try
             {
-                Assert.True(shown.WaitOne(30000));
-                KeepQueueOut(server = first);
+                OnUi(() => { first.Show(); return server = first; });
+                KeepQueueOut(server);
                 var q = new FormQueue();
                 OnUi(() => { q.Show(); return queue = q; });
                 Assert.True(WaitFor(() => server.queueSocket != null));
@@ -53,9 +48,8 @@ namespace Tests
 
         public void Dispose()
         {
-            OnUi(() => { queue?.Close(); server.Close(); Application.ExitThread(); return 0; });
-            ui.Join(10000);
-            server.serverSocket.Close();    // FormClosing closes only connected sockets, not the listening one
+            OnUi(() => { queue?.Close(); server?.Close(); return 0; });
+            server?.serverSocket.Close();    // FormClosing closes only connected sockets, not the listening one
             File.WriteAllText(SettingsPath, savedSettings);
             File.WriteAllText(LanguagesPath, savedLanguages);
         }
@@ -68,7 +62,7 @@ namespace Tests
             if (started != null && !started.HasExited) started.Kill();
         }
 
-        T OnUi<T>(Func<T> f) => (T)(queue ?? (Control)server).Invoke(f);
+        static T OnUi<T>(Func<T> f) => StandIn.OnUi(f);
         string Select(int language) => System.Text.RegularExpressions.Regex.Replace(savedLanguages, @"<SelectedLanguage>\d+<", "<SelectedLanguage>" + language + "<");
 
         static bool WaitFor(Func<bool> ok)
@@ -86,10 +80,10 @@ namespace Tests
         void ClickAndConfirm(int row, int col)
         {
             var onCellClick = typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance);
-            queue.BeginInvoke(new Action(() => onCellClick.Invoke(Grid, new object[] { new DataGridViewCellEventArgs(col, row) })));
+            StandIn.Ui.BeginInvoke(new Action(() => onCellClick.Invoke(Grid, new object[] { new DataGridViewCellEventArgs(col, row) })));
             Form box = null;
             Assert.True(WaitFor(() => (box = OnUi(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => !(f is FormQueue) && !(f is FormServer)))) != null));
-            queue.BeginInvoke(new Action(() => box.Controls.OfType<Button>().First(b => b.DialogResult == DialogResult.Yes).PerformClick()));
+            StandIn.Ui.BeginInvoke(new Action(() => box.DialogResult = DialogResult.Yes));
             Assert.True(WaitFor(() => !OnUi(() => box.Visible)));
         }
 

@@ -13,14 +13,13 @@ using Xunit;
 
 namespace Tests
 {
-    // Each test runs the real FormServer on its own UI thread, on a free loopback port written to Data\Server settings.txt.
+    // Each test runs the real FormServer on the tests' UI thread, on a free loopback port written to Data\Server settings.txt.
     public class ServerTests : IDisposable
     {
         const string Append = "APPEND:N:J1,C:ACME;F:a.pdf,M:PAPER,LTD:3;F:b.pdf,M:PAPER,LTD:u;!";
         static readonly string Home = Path.GetDirectoryName(typeof(FormServer).Assembly.Location);
         readonly string settingsPath = Path.Combine(Home, "Data", "Server settings.txt"), savedCwd = Environment.CurrentDirectory;
         readonly FormServer form;
-        readonly Thread ui;
         readonly int port;
 
         public ServerTests()
@@ -29,12 +28,8 @@ namespace Tests
             var l = new TcpListener(IPAddress.Loopback, 0); l.Start(); port = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop();
             File.WriteAllText(settingsPath, Settings(port));
             Environment.CurrentDirectory = Home;   // the END JOB LOG PATH of the settings is relative
-            var shown = new ManualResetEvent(false);
             form = new FormServer();
-            form.Shown += (s, e) => shown.Set();
-            ui = new Thread(() => Application.Run(form)) { IsBackground = true };
-            ui.Start();
-            Assert.True(shown.WaitOne(30000));
+            OnUi(() => { form.Show(); return ""; });
             // the queue window is 002's own program: keep it out of the server's tests
             form.pathVirgoQueue = Path.Combine(Home, "no queue.exe");
             KillQueue();
@@ -42,8 +37,7 @@ namespace Tests
 
         public void Dispose()
         {
-            form.Invoke(new Action(form.Close));
-            ui.Join(10000);
+            OnUi(() => { form.Close(); return ""; });
             form.serverSocket.Close();    // FormClosing closes only connected sockets, not the listening one
             Thread.Sleep(1000);           // the last bwServer round ends
             KillQueue();
@@ -77,7 +71,7 @@ namespace Tests
 
         static string Read(string path) => File.Exists(path) ? File.ReadAllText(path) : "";
 
-        string OnUi(Func<string> f) => (string)form.Invoke(f);
+        static string OnUi(Func<string> f) => StandIn.OnUi(f);
 
         class Client : IDisposable
         {

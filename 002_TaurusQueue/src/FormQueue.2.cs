@@ -855,8 +855,10 @@ namespace TaurusQueue
                     string received = this.ascii_enc.GetString(receiveBuffer, 0, length);
                     if (received.Contains("READ JOBS"))
                     {
-                        this.JobsQueueList = this.ReturnJobsQueueList(File.ReadAllText(this.pathJobsQueue).Split('!'));
-                        this.UpdateDataGridQueueProcessor(this.JobsQueueList);
+                        string[] jobs = File.ReadAllText(this.pathJobsQueue).Split('!');
+                        this.JobsQueueList = this.ReturnJobsQueueList(jobs);
+                        //la griglia tiene una lista sua: un click cambia lo stato in JobsQueueList e la griglia lo vede al prossimo READ JOBS
+                        this.UpdateDataGridQueueProcessor(this.ReturnJobsQueueList(jobs));
                     }
                     if (received.Contains("CHANGE LANGUAGE"))
                     {
