@@ -38,8 +38,8 @@ namespace CameraStandIn
         /// <summary>The next frame (a new Bitmap, the caller's), or null when the folder holds none for this camera.</summary>
         public Bitmap GetFrame()
         {
-            int attesa = PeriodoMs - (int)(DateTime.Now - ultimo).TotalMilliseconds;
-            if (attesa > 0)
+            TimeSpan attesa = ultimo.AddMilliseconds(PeriodoMs) - DateTime.Now;
+            if (attesa > TimeSpan.Zero)
                 Thread.Sleep(attesa);
             ultimo = DateTime.Now;
             string cartella = Cartella();
