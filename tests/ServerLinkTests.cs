@@ -71,8 +71,8 @@ namespace Tests
             return f;
         }
 
-        [Fact]
-        public void AppendedJobGivesTheCopiesAndTheCutIsReportedToTheServer()
+        // The CM started on the plotter stand-in, with the server settings on a free port; it starts its server there.
+        int StartCm()
         {
             var l = new TcpListener(IPAddress.Loopback, 0); l.Start(); int port = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop();
             File.WriteAllText(Path.Combine(Home, "Data/Server settings.txt"), "SHOW TCP/IP SERVER WINDOW: ON\r\n_SERVER IP: 127.0.0.1\r\n_SERVER PORT: " + port +
@@ -84,10 +84,16 @@ namespace Tests
             Run("python3", $"{Stubs}/plotter.py {dir}/plotter1 LF200001 {dir}/plotter1.log");
             StandIn.Wait(dir);
             File.WriteAllText(Path.Combine(Home, "Data/Double plotter settings.txt"), $"_DOUBLE PLOTTERS (ON/OFF): OFF\r\n_PRIMARY PLOTTER PORT: {dir}/cm1\r\n_SECONDARY PLOTTER PORT: {dir}/cm2\r\n");
-
             form = new MainForm();
             form.Show();
             Assert.True(WaitFor(() => form.virgo_connesso_a_server), "the CM did not connect to the server it started");
+            return port;
+        }
+
+        [Fact]
+        public void AppendedJobGivesTheCopiesAndTheCutIsReportedToTheServer()
+        {
+            int port = StartCm();
             Process server = form.serverProcess;
             Assert.False(server.HasExited);
 
@@ -119,6 +125,25 @@ namespace Tests
 
             form.Close();
             Assert.True(server.WaitForExit(5000), "the server the CM started still runs");
+        }
+
+        [Fact]
+        public void AStoppedServerIsSaidAndTheCmReconnectsWhenItIsBack()
+        {
+            int port = StartCm();
+            form.serverProcess.Kill();
+            Assert.True(WaitFor(() => Find<Label>("lblStatus").Text == "SERVER DISCONNECTED"));
+            // a server back on the port: the next round connects and asks the status again
+            var listener = new TcpListener(IPAddress.Loopback, port);
+            listener.Start();
+            using (Socket back = listener.AcceptSocket())
+            {
+                var buf = new byte[100];
+                back.ReceiveTimeout = 10000;
+                Assert.Equal("GET_STATUS!", Encoding.ASCII.GetString(buf, 0, back.Receive(buf)));
+                Assert.True(WaitFor(() => Find<Label>("lblStatus").Text == "CONNECTED TO THE SERVER 127.0.0.1:" + port));
+            }
+            listener.Stop();
         }
 
         // The worker's blocks: the reply without "CM STATUS:..." and its '!'.
