@@ -109,8 +109,8 @@ namespace Tests
             File.WriteAllBytes(Path.Combine(dir, "lfserverlink_a.pdf"), builder.Build());
             form.AperturaPDF(form.primaryPlotter, false, Path.Combine(dir, "lfserverlink_a.pdf"));
             // the queue's layouts to do become the copies at the worker's next round
-            Assert.True(WaitFor(() => Find<CheckBox>("cbDeterminedCutsONOFF").Checked));
-            Assert.Equal("3", Find<TextBox>("tbCopies").Text);
+            Assert.True(WaitFor(() => Find<TextBox>("tbCopies").Text == "3"));
+            Assert.True(Find<CheckBox>("cbDeterminedCutsONOFF").Checked);
             Assert.Equal("J1", form.JobsQueueList.Single().Code);
 
             Find<CheckBox>("cbBlackmarkDefault").Checked = false;

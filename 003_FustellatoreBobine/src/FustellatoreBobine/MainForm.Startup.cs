@@ -133,7 +133,8 @@ namespace FustellatoreBobine
             this.lblStatus.Text = stato.Trim();
             this.old_form_width = this.Width;
             WriteLog("CM STARTED: " + this.lblStatus.Text);
-            AvvioServer();
+            // The server starts with the window, so behind the licence check of Main.
+            this.Load += (sender, e) => AvvioServer();
             this.objSplashForm.Close();
         }
 
