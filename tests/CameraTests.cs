@@ -126,14 +126,13 @@ namespace Tests
             Start();
 
             PictureBox pb = Find<PictureBox>("pbCam1");
-            Assert.True(Until(() => pb.Image != null));
-            var shown = (Bitmap)pb.Image;
-            Assert.Equal(new Size(640, 480), shown.Size);
-            Assert.Equal(Color.Black.ToArgb(), shown.GetPixel(90, 95).ToArgb());
-            Assert.Equal(Color.White.ToArgb(), shown.GetPixel(300, 300).ToArgb());
+            // the preview worker disposes a frame as the next one comes: a pixel read from a replaced frame is read again
+            Func<int, int, int> pixel = (x, y) => { try { return ((Bitmap)pb.Image).GetPixel(x, y).ToArgb(); } catch (Exception e) when (e is ArgumentException || e is NullReferenceException) { return 0; } };
+            Assert.True(Until(() => pixel(90, 95) == Color.Black.ToArgb() && pixel(300, 300) == Color.White.ToArgb()));
+            Assert.Equal(new Size(640, 480), pb.Image.Size);
             // a new frame from the camera replaces it
             Frame("cam1", (300, 300, 60, 0));
-            Assert.True(Until(() => ((Bitmap)pb.Image).GetPixel(320, 320).ToArgb() == Color.Black.ToArgb()));
+            Assert.True(Until(() => pixel(320, 320) == Color.Black.ToArgb()));
         }
 
         [Fact]

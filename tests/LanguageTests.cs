@@ -87,6 +87,9 @@ namespace Tests
             Assert.Equal("Strumenti", form.objSettingsForm.gbTools.Text);
             Assert.Equal("Impostazioni", form.objSettingsForm.Text);
             Assert.Equal(1, form.objSettingsForm.OldOffsets_lingua_scelta);
+            File.WriteAllText(Path.Combine(Data, "LastJob.txt"), "");   // the CM's own status lines follow too
+            ((Button)form.Controls.Find("btnOpenLastJob", true)[0]).PerformClick();
+            Assert.Equal("NESSUN ULTIMO LAVORO DA APRIRE", Text(form, "lblStatus"));
             Assert.True(Field<ToolStripMenuItem>(form, "italianToolStripMenuItem").Checked);
             Assert.False(Field<ToolStripMenuItem>(form, "englishToolStripMenuItem").Checked);
             for (int t = 0; t < 50 && !received.ToString().Contains("CHANGE LANGUAGE!"); t++) Thread.Sleep(100);

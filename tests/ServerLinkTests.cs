@@ -136,6 +136,7 @@ namespace Tests
             // a server back on the port: the next round connects and asks the status again
             var listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
+            Assert.True(WaitFor(listener.Pending), "the CM did not connect again");
             using (Socket back = listener.AcceptSocket())
             {
                 var buf = new byte[100];

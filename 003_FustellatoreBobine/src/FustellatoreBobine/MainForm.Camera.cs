@@ -102,7 +102,7 @@ namespace FustellatoreBobine
             {
                 if (frame == null)
                 {
-                    this.lblStatus.Text = GetStringWithPlotterNum(f_plotter, "NO CAMERA FRAME");
+                    this.lblStatus.Text = GetStringWithPlotterNum(f_plotter, Testo("NO CAMERA FRAME"));
                     return;
                 }
                 f_plotter.cam.preview_color = ClassCamera.ColoreMedio(frame);
@@ -184,7 +184,7 @@ namespace FustellatoreBobine
                     this.Invoke(new Action(() => ApriCodiceQr(f_plotter, codice)));
                 else
                 {
-                    this.Invoke(new Action(() => this.lblStatus.Text = GetStringWithPlotterNum(f_plotter, "QR CODE NOT READ")));
+                    this.Invoke(new Action(() => this.lblStatus.Text = GetStringWithPlotterNum(f_plotter, Testo("QR CODE NOT READ"))));
                     if (this.save_barcode_error_preview)
                         SalvaFrameFalliti(f_plotter, falliti);
                 }
@@ -230,7 +230,7 @@ namespace FustellatoreBobine
             string path_pdf = Path.Combine(this.objSettingsForm.BarcodeFolder, f_codice + ".pdf");
             if (this.objSettingsForm.BarcodeFolder.Length == 0 || f_codice.IndexOfAny(new char[] { '/', '\\' }) >= 0 || !File.Exists(path_pdf))
             {
-                this.lblStatus.Text = GetStringWithPlotterNum(f_plotter, "UNKNOWN CODE: " + f_codice);
+                this.lblStatus.Text = GetStringWithPlotterNum(f_plotter, Testo("UNKNOWN CODE: ") + f_codice);
                 WriteLog(this.lblStatus.Text);
                 return;
             }

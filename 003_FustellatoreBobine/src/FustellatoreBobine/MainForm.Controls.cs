@@ -192,19 +192,19 @@ namespace FustellatoreBobine
 
         void LevaAlzata(ProgressChangedEventArgs e)
         {
-            this.lblStatus.Text = GetStringWithPlotterNum((ClassPlotter)e.UserState, "MEDIA LEVER UP: LOWER THE LEVER TO START");
+            this.lblStatus.Text = GetStringWithPlotterNum((ClassPlotter)e.UserState, Testo("MEDIA LEVER UP: LOWER THE LEVER TO START"));
         }
 
         void LevaControllata(ClassPlotter f_plotter, BackgroundWorker f_bw_cut, RunWorkerCompletedEventArgs e)
         {
             if (e.Error != null)
             {
-                this.lblStatus.Text = GetStringWithPlotterNum(f_plotter, "NO PLOTTER STATUS");
+                this.lblStatus.Text = GetStringWithPlotterNum(f_plotter, Testo("NO PLOTTER STATUS"));
                 WriteLog(GetStringWithPlotterNum(f_plotter, "COULD NOT READ THE PLOTTER STATUS: " + e.Error.GetType().ToString() + "\r\n" + e.Error.Message));
             }
             else if (!e.Cancelled)
             {
-                this.lblStatus.Text = GetStringWithPlotterNum(f_plotter, "MEDIA LEVER DOWN");
+                this.lblStatus.Text = GetStringWithPlotterNum(f_plotter, Testo("MEDIA LEVER DOWN"));
                 f_bw_cut.RunWorkerAsync(e.Result);
             }
         }

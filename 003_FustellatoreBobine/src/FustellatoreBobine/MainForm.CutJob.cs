@@ -75,7 +75,7 @@ namespace FustellatoreBobine
                     p.plotter.PdfFile.time_pause += Secondi() - p.plotter.PdfFile.time_start_pause;
             }
             this.status_cut = pausa ? 2 : 1;
-            this.btnPauseResume.Text = pausa ? "Resume" : "Pause";
+            this.btnPauseResume.Text = Testo(pausa ? "Resume" : "Pause");
             foreach (ParametriTaglio p in this.lavori_in_corso)
                 InviaJobReport(p.plotter, pausa ? "paused" : "cutting");
         }
@@ -240,9 +240,9 @@ namespace FustellatoreBobine
             this.btnOpen.Enabled = this.btnOpenLastJob.Enabled = this.btnTest.Enabled = this.btnCheckForce.Enabled = f_abilita;
             this.settingsToolStripMenuItem.Enabled = this.tabPlotterSelector.Enabled = f_abilita;
             this.btnPrint.Enabled = f_abilita || this.SerieDiTagli;
-            this.btnPrint.Text = f_abilita ? (this.Start_String ?? "Start") : "Stop";
+            this.btnPrint.Text = f_abilita ? (this.Start_String ?? "Start") : Testo("Stop");
             this.btnPauseResume.Enabled = !f_abilita && this.SerieDiTagli;
-            this.btnPauseResume.Text = "Pause";
+            this.btnPauseResume.Text = Testo("Pause");
         }
 
         /// <summary>
@@ -283,7 +283,7 @@ namespace FustellatoreBobine
                 this.lblCuttingCounter.Text = tagli.ToString();
                 ScriviReport(completato ? "COMPLETED" : this.motivo_stop);
             }
-            this.lblStatus.Text = this.motivo_stop ?? (this.SerieDiTagli ? "JOB COMPLETED: " + tagli + " LAYOUTS" : "CUT TEST DONE");
+            this.lblStatus.Text = this.motivo_stop ?? (this.SerieDiTagli ? Testo("JOB COMPLETED: ") + tagli + Testo(" LAYOUTS") : Testo("CUT TEST DONE"));
             WriteLog(this.lblStatus.Text);
             AbilitaControlli(true);
         }
@@ -479,13 +479,13 @@ namespace FustellatoreBobine
             if (this.motivo_stop != null)
                 return this.motivo_stop;
             if (this.CancelCutJob)
-                return "JOB STOPPED BY THE OPERATOR";
+                return Testo("JOB STOPPED BY THE OPERATOR");
             if (this.paper_missing)
-                return "JOB STOPPED: PAPER MISSING";
+                return Testo("JOB STOPPED: PAPER MISSING");
             if (this.dancer_alarm)
-                return "JOB STOPPED: DANCER ALARM";
+                return Testo("JOB STOPPED: DANCER ALARM");
             if (this.printer_issues)
-                return "JOB STOPPED: PRINTER STOPPED";
+                return Testo("JOB STOPPED: PRINTER STOPPED");
             return null;
         }
 
@@ -526,7 +526,7 @@ namespace FustellatoreBobine
                     }
                     if (mark == null)
                     {
-                        FermaTaglio(GetStringWithPlotterNum(p.plotter, "JOB STOPPED: BLACK MARK NOT FOUND"));
+                        FermaTaglio(GetStringWithPlotterNum(p.plotter, Testo("JOB STOPPED: BLACK MARK NOT FOUND")));
                         return;
                     }
                     comandi = ComandiLayout(p, mark.Value.X, mark.Value.Y);
@@ -589,7 +589,7 @@ namespace FustellatoreBobine
             foreach (ParametriTaglio p in this.lavori_in_corso)
                 tagli += p.plotter.PdfFile.TagliEffettuati;
             string copie = this.lavori_in_corso[0].plotter.PdfFile.TagliDaEffettuare > 0 ? "/" + this.lavori_in_corso[0].plotter.PdfFile.TagliDaEffettuare : "";
-            string stato = this.motivo_stop ?? (this.status_cut == 2 ? "PAUSED" : (this.SerieDiTagli ? "CUTTING " : "CUT TEST ") + this.lavori_in_corso[0].plotter.PdfFile.nome_senza_percorso + (this.SerieDiTagli ? ": " + tagli + copie : ""));
+            string stato = this.motivo_stop ?? (this.status_cut == 2 ? Testo("PAUSED") : (this.SerieDiTagli ? Testo("CUTTING ") : Testo("CUT TEST ")) + this.lavori_in_corso[0].plotter.PdfFile.nome_senza_percorso + (this.SerieDiTagli ? ": " + tagli + copie : ""));
             if (this.SerieDiTagli && this.lblCuttingCounter.Text != tagli.ToString())
             {
                 this.lblCuttingCounter.Text = tagli.ToString();

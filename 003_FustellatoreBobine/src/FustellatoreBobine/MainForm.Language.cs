@@ -16,8 +16,17 @@ namespace FustellatoreBobine
     public partial class MainForm
     {
         // Keys of lista_altri_testi in OtherTexts, and the English texts used when the file lacks one.
-        static readonly string[] chiavi_altri_testi = { "CmStart", "CmStop", "CmPause", "CmResume" };
-        static readonly string[] testi_altri_inglese = { "Start", "Stop", "Pause", "Resume" };
+        static readonly string[] chiavi_altri_testi = {
+            "CmStart", "CmStop", "CmPause", "CmResume", "CmNoCameraFrame", "CmQrNotRead", "CmUnknownCode", "CmLeverUp",
+            "CmNoPlotterStatus", "CmLeverDown", "CmJobCompleted", "CmLayouts", "CmCutTestDone", "CmStoppedByOperator",
+            "CmPaperMissing", "CmDancerAlarm", "CmPrinterStopped", "CmBlackMarkNotFound", "CmPaused", "CmCutting", "CmCutTest",
+            "CmNoLastJob", "CmFile", "CmLastJob", "CmFigures", "CmServerDisconnected" };
+        static readonly string[] testi_altri_inglese = {
+            "Start", "Stop", "Pause", "Resume", "NO CAMERA FRAME", "QR CODE NOT READ", "UNKNOWN CODE: ",
+            "MEDIA LEVER UP: LOWER THE LEVER TO START", "NO PLOTTER STATUS", "MEDIA LEVER DOWN", "JOB COMPLETED: ", " LAYOUTS",
+            "CUT TEST DONE", "JOB STOPPED BY THE OPERATOR", "JOB STOPPED: PAPER MISSING", "JOB STOPPED: DANCER ALARM",
+            "JOB STOPPED: PRINTER STOPPED", "JOB STOPPED: BLACK MARK NOT FOUND", "PAUSED", "CUTTING ", "CUT TEST ",
+            "NO LAST JOB TO OPEN", "FILE: ", "LAST JOB: ", " - FIGURES: ", "SERVER DISCONNECTED" };
         // The designer's text of every control (main window and settings form) and menu item that follows
         // the language; the texts the program sets while running (status, counter, Start/Stop,
         // Pause/Resume, boxes) are not among them.
@@ -131,6 +140,15 @@ namespace FustellatoreBobine
             this.objSettingsForm.OldOffsets_lingua_scelta = (short)this.lingua_selezionata;
             for (int i = 0; i < this.voci_lingua.Length; i++)
                 this.voci_lingua[i].Checked = i == this.lingua_selezionata;
+        }
+
+        /// <summary>
+        /// One of the CM's other texts (f_inglese, a text of testi_altri_inglese) in the selected language.
+        /// </summary>
+        public string Testo(string f_inglese)
+        {
+            int i = Array.IndexOf(testi_altri_inglese, f_inglese);
+            return i < 0 || this.lista_altri_testi == null ? f_inglese : this.lista_altri_testi[i];
         }
 
         static string TestoLingua(XmlNode f_nodo, string f_nome, string f_testo_designer)

@@ -36,7 +36,7 @@ namespace FustellatoreBobine
             string path_last_job = File.Exists(this.path_nome_lastjob) ? File.ReadAllText(this.path_nome_lastjob).Trim() : "";
             if (path_last_job.Length == 0)
             {
-                this.lblStatus.Text = "NO LAST JOB TO OPEN";
+                this.lblStatus.Text = Testo("NO LAST JOB TO OPEN");
                 return;
             }
             foreach (ClassPlotter plotter in this.selected_plotters)
@@ -94,7 +94,7 @@ namespace FustellatoreBobine
             f_plotter.tb_force.Enabled = f_plotter.tb_speed.Enabled = f_plotter.tb_off_x.Enabled = f_plotter.tb_off_y.Enabled = true;
             File.WriteAllText(this.path_nome_lastjob, f_path_pdf);
             pdf.apertura_pdf_in_corso = false;
-            this.lblStatus.Text = GetStringWithPlotterNum(f_plotter, (f_open_last_job ? "LAST JOB: " : "FILE: ") + pdf.nome_senza_percorso + " - FIGURES: " + pdf.numero_figure);
+            this.lblStatus.Text = GetStringWithPlotterNum(f_plotter, (f_open_last_job ? Testo("LAST JOB: ") : Testo("FILE: ")) + pdf.nome_senza_percorso + Testo(" - FIGURES: ") + pdf.numero_figure);
             WriteLog(this.lblStatus.Text);
         }
 

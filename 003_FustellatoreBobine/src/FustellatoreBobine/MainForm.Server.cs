@@ -163,8 +163,8 @@ namespace FustellatoreBobine
             {
                 WriteLog((string)e.UserState);
                 if (e.ProgressPercentage == 0)
-                    this.lblStatus.Text = SERVER_DISCONNESSO;
-                else if (this.lblStatus.Text == SERVER_DISCONNESSO)
+                    this.lblStatus.Text = Testo(SERVER_DISCONNESSO);
+                else if (this.lblStatus.Text == Testo(SERVER_DISCONNESSO))
                     this.lblStatus.Text = (string)e.UserState;
                 return;
             }
