@@ -25,7 +25,6 @@ namespace Tests
     public class CameraTests : IDisposable
     {
         static readonly string Home = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
-        static readonly string Stubs = Path.GetFullPath(Path.Combine(Home, "../../../stubs/plotter"));
         static readonly string Data = Path.Combine(Home, "Data");
         readonly string settingsPath = Path.Combine(Data, "Double plotter settings.txt"), camSettings = Path.Combine(Data, "Camera stand-in.txt");
         readonly string dir = "/tmp/lfcam" + Process.GetCurrentProcess().Id, savedSettings, lastJob;
@@ -57,11 +56,7 @@ namespace Tests
 
         void Start()
         {
-            Run("socat", $"pty,raw,echo=0,link={dir}/cm1 pty,raw,echo=0,link={dir}/plotter1");
-            for (int t = 0; t < 50 && !File.Exists($"{dir}/plotter1"); t++) Thread.Sleep(100);
-            Run("python3", $"{Stubs}/plotter.py {dir}/plotter1 LF200001 {dir}/plotter1.log");
-            StandIn.Wait(dir);
-            File.WriteAllText(settingsPath, $"_DOUBLE PLOTTERS (ON/OFF): OFF\r\n_PRIMARY PLOTTER PORT: {dir}/cm1\r\n_SECONDARY PLOTTER PORT: {dir}/cm2\r\n");
+            StandIn.Plotters(dir, processes, false, 1, 1);
             form = new MainForm();
             form.Show();
             Application.DoEvents();

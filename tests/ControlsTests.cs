@@ -18,7 +18,6 @@ namespace Tests
     public class ControlsTests : IDisposable
     {
         static readonly string Home = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
-        static readonly string Stubs = Path.GetFullPath(Path.Combine(Home, "../../../stubs/plotter"));
         readonly string settingsPath = Path.Combine(Home, "Data", "Double plotter settings.txt"), savedSettings;
         readonly string dir = "/tmp/lfctltest" + Process.GetCurrentProcess().Id;
         readonly List<Process> processes = new List<Process>();
@@ -40,14 +39,7 @@ namespace Tests
 
         void Start(bool two)
         {
-            for (int i = 1; i <= 2; i++)
-            {
-                processes.Add(Process.Start(new ProcessStartInfo("socat", $"pty,raw,echo=0,link={dir}/cm{i} pty,raw,echo=0,link={dir}/plotter{i}") { UseShellExecute = false, RedirectStandardError = true }));
-                for (int t = 0; t < 50 && !File.Exists($"{dir}/plotter{i}"); t++) Thread.Sleep(100);
-                processes.Add(Process.Start(new ProcessStartInfo("python3", $"{Stubs}/plotter.py {dir}/plotter{i} LF20000{i} {dir}/plotter{i}.log") { UseShellExecute = false }));
-            }
-            StandIn.Wait(dir);
-            File.WriteAllText(settingsPath, $"_DOUBLE PLOTTERS (ON/OFF): {(two ? "ON" : "OFF")}\r\n_PRIMARY PLOTTER PORT: {dir}/cm1\r\n_SECONDARY PLOTTER PORT: {dir}/cm2\r\n");
+            StandIn.Plotters(dir, processes, two, 2, 1, 2);
             form = new MainForm();
             form.Show();
             Application.DoEvents();

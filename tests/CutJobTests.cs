@@ -18,9 +18,8 @@ namespace Tests
     public class CutJobTests : IDisposable
     {
         static readonly string Home = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
-        static readonly string Stubs = Path.GetFullPath(Path.Combine(Home, "../../../stubs/plotter"));
         static readonly string Data = Path.Combine(Home, "Data");
-        readonly string settingsPath = Path.Combine(Data, "Double plotter settings.txt"), savedPath = Path.Combine(Data, "SavedSettings.xml");
+        readonly string savedPath = Path.Combine(Data, "SavedSettings.xml");
         readonly Dictionary<string, string> saved = new Dictionary<string, string>();
         readonly string dir = "/tmp/lfcutjob" + Process.GetCurrentProcess().Id;
         readonly List<Process> processes = new List<Process>();
@@ -36,14 +35,7 @@ namespace Tests
         // One plotter stand-in (two with f_two) and the CM on it.
         void Start(bool two = false)
         {
-            for (int i = 1; i <= (two ? 2 : 1); i++)
-            {
-                Run("socat", $"pty,raw,echo=0,link={dir}/cm{i} pty,raw,echo=0,link={dir}/plotter{i}");
-                for (int t = 0; t < 50 && !File.Exists($"{dir}/plotter{i}"); t++) Thread.Sleep(100);
-                Run("python3", $"{Stubs}/plotter.py {dir}/plotter{i} LF20000{i} {dir}/plotter{i}.log");
-            }
-            StandIn.Wait(dir);
-            File.WriteAllText(settingsPath, $"_DOUBLE PLOTTERS (ON/OFF): {(two ? "ON" : "OFF")}\r\n_PRIMARY PLOTTER PORT: {dir}/cm1\r\n_SECONDARY PLOTTER PORT: {dir}/cm2\r\n");
+            StandIn.Plotters(dir, processes, two, two ? 2 : 1, 1, 2);
             form = new MainForm();
             form.Show();
             Application.DoEvents();
@@ -61,9 +53,6 @@ namespace Tests
             foreach (string f in Directory.GetFiles(Data, "*lfcut*").Concat(Directory.GetFiles(Path.Combine(Home, "Report"), "*lfcut*"))) File.Delete(f);
             Directory.Delete(dir, true);
         }
-
-        void Run(string file, string args) =>
-            processes.Add(Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardError = true }));
 
         T Find<T>(string name) where T : Control => (T)form.Controls.Find(name, true)[0];
 

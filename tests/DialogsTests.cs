@@ -16,7 +16,6 @@ namespace Tests
     public class DialogsTests : IDisposable
     {
         static readonly string Home = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
-        static readonly string Stubs = Path.GetFullPath(Path.Combine(Home, "../../../stubs/plotter"));
         static readonly string Data = Path.Combine(Home, "Data");
         readonly string dir = "/tmp/lfdlgtest" + Process.GetCurrentProcess().Id;
         readonly string[] kept = { "Double plotter settings.txt", "SavedSettings.xml", "Server settings.txt" };
@@ -32,14 +31,7 @@ namespace Tests
                 saved[f] = File.ReadAllText(Path.Combine(Data, f));
             File.Delete(Path.Combine(Data, "SavedDeltas.txt"));
             Directory.CreateDirectory(dir);
-            for (int i = 1; i <= 2; i++)
-            {
-                Run("socat", $"pty,raw,echo=0,link={dir}/cm{i} pty,raw,echo=0,link={dir}/plotter{i}");
-                for (int t = 0; t < 50 && !File.Exists($"{dir}/plotter{i}"); t++) Thread.Sleep(100);
-            }
-            Run("python3", $"{Stubs}/plotter.py {dir}/plotter1 LF200001 {dir}/plotter1.log");
-            StandIn.Wait(dir);
-            File.WriteAllText(Path.Combine(Data, kept[0]), $"_DOUBLE PLOTTERS (ON/OFF): OFF\r\n_PRIMARY PLOTTER PORT: {dir}/cm1\r\n_SECONDARY PLOTTER PORT: {dir}/cm2\r\n");
+            StandIn.Plotters(dir, processes, false, 2, 1);
         }
 
         public void Dispose()
@@ -51,9 +43,6 @@ namespace Tests
             reports.ForEach(File.Delete);
             Directory.Delete(dir, true);
         }
-
-        void Run(string file, string args) =>
-            processes.Add(Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardError = true }));
 
         void Start()
         {

@@ -16,7 +16,6 @@ namespace Tests
     {
         const string WrongKey = "12345-67890-12345-67890-12345-67890";
         static readonly string Home = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
-        static readonly string Stubs = Path.GetFullPath(Path.Combine(Home, "../../../stubs/plotter"));
         static readonly string Settings = Path.Combine(Home, "Data", "Double plotter settings.txt");
         readonly string dir = "/tmp/lflictest" + Process.GetCurrentProcess().Id, savedSettings = File.ReadAllText(Settings);
         readonly List<Process> processes = new List<Process>();
@@ -28,11 +27,7 @@ namespace Tests
         public LicenceTests()
         {
             Directory.CreateDirectory(dir);
-            Run("socat", $"pty,raw,echo=0,link={dir}/cm1 pty,raw,echo=0,link={dir}/plotter1");
-            for (int t = 0; t < 50 && !File.Exists($"{dir}/plotter1"); t++) Thread.Sleep(100);
-            Run("python3", $"{Stubs}/plotter.py {dir}/plotter1 LF200001 {dir}/plotter1.log");
-            StandIn.Wait(dir);
-            File.WriteAllText(Settings, $"_DOUBLE PLOTTERS (ON/OFF): OFF\r\n_PRIMARY PLOTTER PORT: {dir}/cm1\r\n_SECONDARY PLOTTER PORT: {dir}/cm2\r\n");
+            StandIn.Plotters(dir, processes, false, 1, 1);
             form = new MainForm();   // as Main does, before its licence check
             logPath = form.path_Log + DateTime.Now.ToString(form.CURRENT_DATE_PATTERN) + ".txt";
             logStart = File.Exists(logPath) ? new FileInfo(logPath).Length : 0;
@@ -45,9 +40,6 @@ namespace Tests
             File.WriteAllText(Settings, savedSettings);
             Directory.Delete(dir, true);
         }
-
-        void Run(string file, string args) =>
-            processes.Add(Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardError = true }));
 
         string NewLog() => File.ReadAllText(logPath).Substring((int)logStart);
 

@@ -16,7 +16,6 @@ namespace Tests
     public class MainFormTests : IDisposable
     {
         static readonly string Home = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
-        static readonly string Stubs = Path.GetFullPath(Path.Combine(Home, "../../../stubs/plotter"));
         readonly string settingsPath = Path.Combine(Home, "Data", "Double plotter settings.txt"), savedSettings;
         readonly string dir = "/tmp/lfcmtest" + Process.GetCurrentProcess().Id;
         readonly List<Process> processes = new List<Process>();
@@ -37,24 +36,10 @@ namespace Tests
             Directory.Delete(dir, true);
         }
 
-        Process Run(string file, string args)
-        {
-            var p = Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardError = true });
-            processes.Add(p);
-            return p;
-        }
-
         // A pty pair per plotter; a stand-in answers on the ones listed in answering.
         MainForm Start(bool two, params int[] answering)
         {
-            for (int i = 1; i <= 2; i++)
-            {
-                Run("socat", $"pty,raw,echo=0,link={dir}/cm{i} pty,raw,echo=0,link={dir}/plotter{i}");
-                for (int t = 0; t < 50 && !File.Exists($"{dir}/plotter{i}"); t++) Thread.Sleep(100);
-                if (answering.Contains(i)) Run("python3", $"{Stubs}/plotter.py {dir}/plotter{i} LF20000{i} {dir}/plotter{i}.log");
-            }
-            StandIn.Wait(dir);
-            File.WriteAllText(settingsPath, $"_DOUBLE PLOTTERS (ON/OFF): {(two ? "ON" : "OFF")}\r\n_PRIMARY PLOTTER PORT: {dir}/cm1\r\n_SECONDARY PLOTTER PORT: {dir}/cm2\r\n");
+            StandIn.Plotters(dir, processes, two, 2, answering);
             // the form runs on the tests' UI thread, as the program runs it on its own
             form = StandIn.OnUi(() => { var f = new MainForm(); f.Show(); return f; });
             return form;

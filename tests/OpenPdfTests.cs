@@ -19,7 +19,6 @@ namespace Tests
     {
         static readonly string Home = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
         static readonly string Data = Path.Combine(Home, "Data");
-        static readonly string Stubs = Path.GetFullPath(Path.Combine(Home, "../../../stubs/plotter"));
         readonly string dir = "/tmp/lfopentest" + Process.GetCurrentProcess().Id;
         readonly Dictionary<string, string> saved = new Dictionary<string, string>();
         readonly List<Process> processes = new List<Process>();
@@ -31,11 +30,7 @@ namespace Tests
             foreach (string f in new[] { "Double plotter settings.txt", "SavedSettings.xml", "LastJob.txt" })
                 saved[f] = File.Exists(Path.Combine(Data, f)) ? File.ReadAllText(Path.Combine(Data, f)) : null;
             File.Delete(Path.Combine(Data, "LastJob.txt"));
-            processes.Add(Process.Start("socat", $"pty,raw,echo=0,link={dir}/cm1 pty,raw,echo=0,link={dir}/plotter1"));
-            for (int t = 0; t < 50 && !File.Exists($"{dir}/plotter1"); t++) Thread.Sleep(100);
-            processes.Add(Process.Start("python3", $"{Stubs}/plotter.py {dir}/plotter1 LF200001 {dir}/plotter1.log"));
-            StandIn.Wait(dir);
-            File.WriteAllText(Path.Combine(Data, "Double plotter settings.txt"), $"_DOUBLE PLOTTERS (ON/OFF): OFF\r\n_PRIMARY PLOTTER PORT: {dir}/cm1\r\n_SECONDARY PLOTTER PORT: {dir}/cm2\r\n");
+            StandIn.Plotters(dir, processes, false, 1, 1);
         }
 
         public void Dispose()

@@ -25,7 +25,6 @@ namespace Tests
     public class ServerLinkTests : IDisposable
     {
         static readonly string Home = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
-        static readonly string Stubs = Path.GetFullPath(Path.Combine(Home, "../../../stubs/plotter"));
         readonly Dictionary<string, string> saved = new Dictionary<string, string>();
         readonly string dir = "/tmp/lfserverlink" + Process.GetCurrentProcess().Id;
         readonly List<Process> processes = new List<Process>();
@@ -50,9 +49,6 @@ namespace Tests
             foreach (string f in Directory.GetFiles(Path.Combine(Home, "Data"), "*lfserverlink*").Concat(Directory.GetFiles(Path.Combine(Home, "Report"), "*lfserverlink*"))) File.Delete(f);
             Directory.Delete(dir, true);
         }
-
-        void Run(string file, string args) =>
-            processes.Add(Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardError = true }));
 
         T Find<T>(string name) where T : Control => (T)form.Controls.Find(name, true)[0];
 
@@ -79,11 +75,7 @@ namespace Tests
                 "\r\n_ENABLE LOG: ON\r\n_END JOB LOG PATH: Report/Jobs%completed.txt\r\n_COMMUNICATION PROTOCOL: TCP\r\n");
             File.Delete(Path.Combine(Home, "Data/JobsQueue.txt"));
             File.Delete(Path.Combine(Home, "Report/Jobs completed.txt"));
-            Run("socat", $"pty,raw,echo=0,link={dir}/cm1 pty,raw,echo=0,link={dir}/plotter1");
-            for (int t = 0; t < 50 && !File.Exists($"{dir}/plotter1"); t++) Thread.Sleep(100);
-            Run("python3", $"{Stubs}/plotter.py {dir}/plotter1 LF200001 {dir}/plotter1.log");
-            StandIn.Wait(dir);
-            File.WriteAllText(Path.Combine(Home, "Data/Double plotter settings.txt"), $"_DOUBLE PLOTTERS (ON/OFF): OFF\r\n_PRIMARY PLOTTER PORT: {dir}/cm1\r\n_SECONDARY PLOTTER PORT: {dir}/cm2\r\n");
+            StandIn.Plotters(dir, processes, false, 1, 1);
             form = new MainForm();
             form.Show();
             Assert.True(WaitFor(() => form.virgo_connesso_a_server), "the CM did not connect to the server it started");

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
@@ -25,8 +27,27 @@ namespace Tests
         // report on pool threads, as in the programs under Mono.
         public static T OnUi<T>(Func<T> f) => (T)Ui.Invoke(new Func<T>(() => { SynchronizationContext.SetSynchronizationContext(null); return f(); }));
 
+        static readonly string Stubs = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(StandIn).Assembly.Location), "../../../stubs/plotter"));
+        static readonly string PlottersSettings = Path.Combine(Path.GetDirectoryName(typeof(StandIn).Assembly.Location), "Data", "Double plotter settings.txt");
+
+        // The plotters of stubs/plotter: a socat pty pair per plotter in dir (cmN the CM's end, plotterN the device's),
+        // plotter.py (serial LF20000N) on the ones in answering, and Data\Double plotter settings.txt pointing the CM
+        // at cm1 and cm2 (two: both plotters). The processes are added to processes, for the test to stop.
+        public static void Plotters(string dir, List<Process> processes, bool two, int pairs, params int[] answering)
+        {
+            for (int i = 1; i <= pairs; i++)
+            {
+                processes.Add(Process.Start(new ProcessStartInfo("socat", $"pty,raw,echo=0,link={dir}/cm{i} pty,raw,echo=0,link={dir}/plotter{i}") { UseShellExecute = false, RedirectStandardError = true }));
+                for (int t = 0; t < 50 && !File.Exists($"{dir}/plotter{i}"); t++) Thread.Sleep(100);
+                if (Array.IndexOf(answering, i) >= 0)
+                    processes.Add(Process.Start(new ProcessStartInfo("python3", $"{Stubs}/plotter.py {dir}/plotter{i} LF20000{i} {dir}/plotter{i}.log") { UseShellExecute = false, RedirectStandardError = true }));
+            }
+            Wait(dir);
+            File.WriteAllText(PlottersSettings, $"_DOUBLE PLOTTERS (ON/OFF): {(two ? "ON" : "OFF")}\r\n_PRIMARY PLOTTER PORT: {dir}/cm1\r\n_SECONDARY PLOTTER PORT: {dir}/cm2\r\n");
+        }
+
         // Waits (up to 5 s) until each plotter stand-in started in dir has created its log, i.e. listens.
-        public static void Wait(string dir)
+        static void Wait(string dir)
         {
             for (int t = 0; t < 50; t++)
             {
