@@ -80,9 +80,10 @@ namespace Tests
         void ClickAndConfirm(int row, int col)
         {
             var onCellClick = typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance);
+            var open = OnUi(() => Application.OpenForms.Cast<Form>().ToList());   // forms an earlier test left open are not the box
             StandIn.Ui.BeginInvoke(new Action(() => onCellClick.Invoke(Grid, new object[] { new DataGridViewCellEventArgs(col, row) })));
             Form box = null;
-            Assert.True(WaitFor(() => (box = OnUi(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => !(f is FormQueue) && !(f is FormServer)))) != null));
+            Assert.True(WaitFor(() => (box = OnUi(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => !open.Contains(f)))) != null));
             StandIn.Ui.BeginInvoke(new Action(() => box.DialogResult = DialogResult.Yes));
             Assert.True(WaitFor(() => !OnUi(() => box.Visible)));
         }
