@@ -978,8 +978,7 @@ namespace TaurusQueue
 
         private void bwCheckLanguage_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Restarts the language check for as long as the form is open. Nothing shown here
-            // starts this worker.
+            // Restarts the language check for as long as the form is open.
             Thread.Sleep(20);
             if (this.sto_chiudendo_form_queue == false)
             {

@@ -200,6 +200,7 @@ namespace FustellatoreBobine
             if (e.Error != null)
             {
                 this.lblStatus.Text = GetStringWithPlotterNum(f_plotter, Testo("NO PLOTTER STATUS"));
+                FermaTaglio(this.lblStatus.Text);
                 WriteLog(GetStringWithPlotterNum(f_plotter, "COULD NOT READ THE PLOTTER STATUS: " + e.Error.GetType().ToString() + "\r\n" + e.Error.Message));
             }
             else if (!e.Cancelled)
@@ -216,7 +217,7 @@ namespace FustellatoreBobine
         private void bwCheckLever2_ProgressChanged(object sender, ProgressChangedEventArgs e) { LevaAlzata(e); }
         private void bwCheckLever2_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) { LevaControllata(this.secondaryPlotter, bwCut2, e); }
 
-        // Dancer readings and printer messages (Mono never raises DataReceived: see PLAN.md).
+        // Dancer readings and printer messages (Mono never raises DataReceived).
         private void serialPort1_DataReceived(object sender, SerialDataReceivedEventArgs e) { CheckSerialData(this.serialPort1); }
         private void serialPort2_DataReceived(object sender, SerialDataReceivedEventArgs e) { CheckSerialData(this.serialPort2); }
         #endregion

@@ -142,8 +142,13 @@ namespace FustellatoreBobine
         /// </summary>
         static double Numero(TextBox f_tb, string f_nome)
         {
+            return Numero(f_tb.Text, f_nome);
+        }
+
+        static double Numero(string f_testo, string f_nome)
+        {
             double valore;
-            if (!double.TryParse(f_tb.Text.Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out valore))
+            if (!double.TryParse(f_testo.Replace(",", "."), NumberStyles.Float, CultureInfo.InvariantCulture, out valore))
                 throw new FormatException(f_nome + " IS NOT A NUMBER");
             return valore;
         }
@@ -161,8 +166,9 @@ namespace FustellatoreBobine
                 foreach (ClassPlotter plotter in this.selected_plotters)
                 {
                     ParametriTaglio p = new ParametriTaglio { plotter = plotter };
-                    p.forza = this.int_force = (int)Math.Round(Numero(plotter.tb_force, "FORCE"));
-                    p.velocita = this.int_speed = (int)Math.Round(Numero(plotter.tb_speed, "SPEED"));
+                    // Each plotter's own force and speed (CaricaSettaggiTaglio writes the box of the plotter on display only).
+                    p.forza = this.int_force = (int)Math.Round(Numero(plotter.Force_String, "FORCE"));
+                    p.velocita = this.int_speed = (int)Math.Round(Numero(plotter.Speed_String, "SPEED"));
                     p.off_x = Numero(plotter.tb_off_x, "OFFSET X");
                     p.off_y = Numero(plotter.tb_off_y, "OFFSET Y");
                     if (f_job)
@@ -233,11 +239,12 @@ namespace FustellatoreBobine
 
         /// <summary>
         /// During a job only Stop (the Start button) and Pause/Resume are usable; Open, the settings,
-        /// Cut test and Check force come back at its end.
+        /// Cut test, Check force, the offset buttons and the media moves come back at its end.
         /// </summary>
         void AbilitaControlli(bool f_abilita)
         {
             this.btnOpen.Enabled = this.btnOpenLastJob.Enabled = this.btnTest.Enabled = this.btnCheckForce.Enabled = f_abilita;
+            this.btnOffsetXPlus.Enabled = this.btnOffsetXMinus.Enabled = this.btnOffsetYPlus.Enabled = this.btnOffsetYMinus.Enabled = this.tabMoveMedia.Enabled = f_abilita;
             this.settingsToolStripMenuItem.Enabled = this.tabPlotterSelector.Enabled = f_abilita;
             this.btnPrint.Enabled = f_abilita || this.SerieDiTagli;
             this.btnPrint.Text = f_abilita ? (this.Start_String ?? "Start") : Testo("Stop");
@@ -262,7 +269,11 @@ namespace FustellatoreBobine
                 pdf.time_minutes = pdf.time_elapsed / 60 % 60;
                 pdf.time_seconds = pdf.time_elapsed % 60;
                 // A job without copies set ends only when stopped.
-                completato &= !this.SerieDiTagli || (pdf.TagliDaEffettuare > 0 && pdf.TagliEffettuati >= pdf.TagliDaEffettuare);
+                bool finito = pdf.TagliDaEffettuare > 0 && pdf.TagliEffettuati >= pdf.TagliDaEffettuare;
+                completato &= !this.SerieDiTagli || finito;
+                // A job the secondary plotter has finished can be taken over by the primary (TryImportSecondaryFinishedJob).
+                if (this.SerieDiTagli && finito && p.plotter == this.secondaryPlotter)
+                    this.secondary_plotter_finished_jobs.Add(pdf);
                 tagli += pdf.TagliEffettuati;
                 try
                 {
@@ -585,16 +596,19 @@ namespace FustellatoreBobine
 
         private void bwCutJob_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            int tagli = 0;
+            int tagli = 0, da_fare = 0;
             foreach (ParametriTaglio p in this.lavori_in_corso)
+            {
                 tagli += p.plotter.PdfFile.TagliEffettuati;
-            string copie = this.lavori_in_corso[0].plotter.PdfFile.TagliDaEffettuare > 0 ? "/" + this.lavori_in_corso[0].plotter.PdfFile.TagliDaEffettuare : "";
+                da_fare += p.plotter.PdfFile.TagliDaEffettuare;
+            }
+            string copie = da_fare > 0 ? "/" + da_fare : "";
             string stato = this.motivo_stop ?? (this.status_cut == 2 ? Testo("PAUSED") : (this.SerieDiTagli ? Testo("CUTTING ") : Testo("CUT TEST ")) + this.lavori_in_corso[0].plotter.PdfFile.nome_senza_percorso + (this.SerieDiTagli ? ": " + tagli + copie : ""));
             if (this.SerieDiTagli && this.lblCuttingCounter.Text != tagli.ToString())
             {
                 this.lblCuttingCounter.Text = tagli.ToString();
                 foreach (ParametriTaglio p in this.lavori_in_corso)
-                    InviaJobReport(p.plotter, "cutting");
+                    InviaJobReport(p.plotter, this.status_cut == 2 ? "paused" : "cutting");
             }
             // Only a change is shown, so the lever check's messages stay until the job moves on.
             if (stato != this.stato_mostrato)

@@ -169,17 +169,18 @@ namespace FustellatoreBobine
                 return;
             }
             this.JobsQueueList = ReturnJobsQueueList(this.primaryPlotter, (string[])e.UserState);
-            // A file of the queue opened in the CM: its layouts to do (not "u", unlimited) are the copies.
+            // A file of the queue opened in the CM: its layouts to do are the copies; "u" (unlimited): no copy count.
             ClassPdfProc pdf = this.selected_plotters[0].PdfFile;
             if (pdf == null || pdf == this.pdf_copie_da_coda || this.status_cut != 0)
                 return;
             foreach (JobFileData file in this.JobsQueueList.SelectMany(j => j.Files))
             {
-                if (file.File == pdf.nome_senza_percorso && !file.LayoutsToDo.Contains("u"))
+                if (file.File == pdf.nome_senza_percorso)
                 {
                     this.pdf_copie_da_coda = pdf;
-                    this.cbDeterminedCutsONOFF.Checked = true;
-                    this.tbCopies.Text = file.LayoutsToDo;
+                    this.cbDeterminedCutsONOFF.Checked = !file.LayoutsToDo.Contains("u");
+                    if (this.cbDeterminedCutsONOFF.Checked)
+                        this.tbCopies.Text = file.LayoutsToDo;
                     break;
                 }
             }

@@ -108,6 +108,10 @@ namespace FustellatoreBobine
                 this.tabTopLeft.RowStyles[3].Height = this.tabTopLeft.RowStyles[7].Height = 7.5f;
                 this.tabForceSpeed.ColumnStyles[3].Width = 8f;
                 this.tabForceSpeed.ColumnStyles[4].Width = 22.48062f;
+                // and the second plotter's preview, camera frame and the colour calibration buttons.
+                this.tabPDFpreview.RowStyles[1].Height = 100f;
+                this.tabCam.ColumnStyles[1].Width = 100f;
+                this.tabPrimaryPlotter.ColumnStyles[2].Width = this.tabSecondaryPlotter.ColumnStyles[2].Width = 30f;
                 foreach (Control c in new Control[] { tabPlotterSelector, cbLockForceSpeed, tbOffsetX2, tbOffsetY2, tbForce2, tbSpeed2, lblN1_OffX, lblN2_OffX, lblN1_OffY, lblN2_OffY, lblN1_Force, lblN2_Force, s.tabSettingsPlotter,
                     s.tbDeltaX2, s.tbDeltaY2, s.tbBlankDeltaX2, s.tbBlankDeltaY2, s.tbCorrectionX2, s.tbCorrectionY2, s.tbRotation2, s.tbAreaX2, s.tbAreaY2, s.tbAreaWidth2, s.tbAreaHeight2 })
                 {
@@ -121,7 +125,11 @@ namespace FustellatoreBobine
             this.PlottersSerialNumbers = "";
             foreach (ClassPlotter plotter in this.selected_plotters)
             {
-                s.selected_plotters_settings.Add(plotter.Settings);
+                if (!this.double_plotters)
+                {
+                    // With two plotters ticking cbPrimaryPlotter/cbSecondaryPlotter has added them.
+                    s.selected_plotters_settings.Add(plotter.Settings);
+                }
                 stato += CercaPlotter(plotter) + "   ";
                 // With two plotters each one keeps its cut settings in its own file (CaricaSettaggiTaglio).
                 string salvati = this.path_HOME_DATA + "SavedSettings " + plotter.SerialNumber + ".xml";
