@@ -23,11 +23,12 @@ namespace Tests
         readonly Dictionary<string, string> saved = new Dictionary<string, string>();
         readonly string dir = "/tmp/lfcutjob" + Process.GetCurrentProcess().Id;
         readonly List<Process> processes = new List<Process>();
+        int[] answering = { 1, 2 };
         MainForm form;
 
         public CutJobTests()
         {
-            foreach (string f in new[] { "Double plotter settings.txt", "SavedSettings.xml", "LastJob.txt", "SavedSettings LF200001.xml", "SavedSettings LF200002.xml" })
+            foreach (string f in new[] { "Double plotter settings.txt", "SavedSettings.xml", "LastJob.txt", "SavedSettings LF200001.xml", "SavedSettings LF200002.xml", "SavedSettings .xml" })
                 saved[f] = File.Exists(Path.Combine(Data, f)) ? File.ReadAllText(Path.Combine(Data, f)) : null;
             Directory.CreateDirectory(dir);
         }
@@ -35,7 +36,7 @@ namespace Tests
         // One plotter stand-in (two with f_two) and the CM on it.
         void Start(bool two = false)
         {
-            StandIn.Plotters(dir, processes, two, two ? 2 : 1, 1, 2);
+            StandIn.Plotters(dir, processes, two, two ? 2 : 1, answering);
             form = new MainForm();
             form.Show();
             Application.DoEvents();
@@ -159,6 +160,8 @@ namespace Tests
 
             Assert.Equal("Resume", Find<Button>("btnPauseResume").Text);
             Assert.Equal("PAUSED", Find<Label>("lblStatus").Text);
+            // no offset change or media move during a job
+            Assert.False(Find<Button>("btnOffsetXPlus").Enabled || Find<Button>("btnOffsetYMinus").Enabled || Find<Button>("btnForwardMedia").Enabled);
             Assert.Equal(1, form.primaryPlotter.PdfFile.TagliEffettuati);
             Assert.Equal(2, Log().Count(l => l.StartsWith("PD")));
             Assert.Single(Log(), l => l.StartsWith("FW"));
@@ -169,6 +172,7 @@ namespace Tests
 
             Assert.Equal(3, form.primaryPlotter.PdfFile.TagliEffettuati);
             Assert.Equal(6, Log().Count(l => l.StartsWith("PD")));
+            Assert.True(Find<Button>("btnOffsetXPlus").Enabled && Find<Button>("btnOffsetYMinus").Enabled && Find<Button>("btnForwardMedia").Enabled);
             var pdf = form.primaryPlotter.PdfFile;
             Assert.InRange(pdf.time_pause, 1, 4);
             Assert.Equal(pdf.time_elapsed, pdf.time_hours * 3600 + pdf.time_minutes * 60 + pdf.time_seconds);
@@ -291,19 +295,48 @@ namespace Tests
         public void TwoPlottersCutEachThroughItsOwnWorker()
         {
             Open(true);
+            // the primary's saved force 11 and speed 333 for the file: its box is not written while the secondary is on display
+            string saved1 = Path.Combine(Data, "SavedSettings LF200001.xml"), xml = File.ReadAllText(saved1);
+            int entry = xml.IndexOf("  <Name>"), end = xml.IndexOf("</SavedSettings>");
+            File.WriteAllText(saved1, xml.Insert(end, xml.Substring(entry, end - entry).Replace(">7<", ">11<").Replace(">600<", ">333<").Replace(">Default<", ">lfcut_twoRect<")));
+            form.AperturaPDF(form.primaryPlotter, false, form.primaryPlotter.PdfFile.path_PDF);
+            Find<CheckBox>("cbBlackmarkDefault").Checked = false;
+            Assert.Equal("7", Find<TextBox>("tbForce1").Text);
             Copies(2);
             Find<CheckBox>("cbLockForceSpeed").Checked = false;
             Find<TextBox>("tbForce2").Text = "9";
             Find<TextBox>("tbOffsetX2").Text = "1.5";
             Find<TextBox>("tbOffsetY2").Text = "2";
+            form.cut_delay = 1500;
+
+            Click("btnPrint");
+            // the layouts done and to do of both plotters
+            Assert.True(WaitFor(() => Find<Label>("lblStatus").Text == "CUTTING lfcut_twoRect.pdf: 2/4"), Find<Label>("lblStatus").Text);
+            WaitEnd();
+
+            Assert.Equal(("FS11;|VS333;|AS3;|" + "PU1600,0;|PD1200,0,1200,400,1600,400,1600,0;|PU800,0;|PD0,0,0,400,800,400,800,0;|PU0,0;|FW40;").Split('|'), Log(1).Take(9));
+            Assert.Equal(("FS9;|VS600;|AS3;|" + Layout + "|FW40;|" + Layout).Split('|'), Log(2));
+            Assert.Equal(2, form.secondaryPlotter.PdfFile.TagliEffettuati);
+            Assert.Equal("4", Find<Label>("lblCuttingCounter").Text);
+            // the primary plotter can take over the job the secondary has finished
+            ClassPdfProc finito = form.secondaryPlotter.PdfFile;
+            Assert.True(form.TryImportSecondaryFinishedJob(form.primaryPlotter, finito.path_PDF));
+            Assert.Same(finito, form.primaryPlotter.PdfFile);
+        }
+
+        [Fact]
+        public void APlotterWhoseStatusCannotBeReadStopsTheJob()
+        {
+            answering = new[] { 1 };
+            Open(true);
+            Copies(2);
 
             Click("btnPrint");
             WaitEnd();
 
-            Assert.Equal(("FS7;|VS600;|AS3;|" + "PU1600,0;|PD1200,0,1200,400,1600,400,1600,0;|PU800,0;|PD0,0,0,400,800,400,800,0;|PU0,0;|FW40;").Split('|'), Log(1).Take(9));
-            Assert.Equal(("FS9;|VS600;|AS3;|" + Layout + "|FW40;|" + Layout).Split('|'), Log(2));
-            Assert.Equal(2, form.secondaryPlotter.PdfFile.TagliEffettuati);
-            Assert.Equal("4", Find<Label>("lblCuttingCounter").Text);
+            Assert.Equal("PLOTTER NR.1 - NO PLOTTER STATUS", Find<Label>("lblStatus").Text);
+            string report = Directory.GetFiles(Path.Combine(Home, "Report"), "Report lfcut_twoRect*").Select(File.ReadAllText).Single();
+            Assert.Contains("END: PLOTTER NR.1 - NO PLOTTER STATUS", report);
         }
     }
 }

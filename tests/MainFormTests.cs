@@ -103,6 +103,11 @@ namespace Tests
             Assert.Equal(new[] { form.primaryPlotter, form.secondaryPlotter }, form.selected_plotters);
             Assert.True(On(() => form.Controls.Find("tabPlotterSelector", true)[0].Visible));
             Assert.Contains("PLOTTER NR.1 - NO PLOTTER ANSWERS ON " + dir + "/cm2", On(() => form.Controls.Find("lblStatus", true)[0].Text));
+            // each plotter's settings once, so a rotation or area click moves one step
+            Assert.Equal(new[] { form.primaryPlotter.Settings, form.secondaryPlotter.Settings }, form.objSettingsForm.selected_plotters_settings);
+            // the second plotter's preview and camera frame and both colour calibration buttons are given room
+            foreach (string name in new[] { "pbPDFpreview2", "pbCam2", "btnColorCal1", "btnColorCal2" })
+                Assert.True(On(() => form.Controls.Find(name, true)[0].Width > 20 && form.Controls.Find(name, true)[0].Height > 20), name);
         }
 
         [Fact]

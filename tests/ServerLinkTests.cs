@@ -89,17 +89,7 @@ namespace Tests
             Process server = form.serverProcess;
             Assert.False(server.HasExited);
 
-            using (var client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp) { ReceiveTimeout = 10000 })
-            {
-                client.Connect(IPAddress.Loopback, port);
-                client.Send(Encoding.ASCII.GetBytes("APPEND:N:J1,C:ACME;F:lfserverlink_a.pdf,M:PAPER,LTD:3;!"));
-                var buf = new byte[1000];
-                Assert.Equal("Job appended to queue with success!", Encoding.ASCII.GetString(buf, 0, client.Receive(buf)));
-            }
-            var builder = new PdfDocumentBuilder();
-            builder.AddPage(PageSize.A4).DrawRectangle(new PdfPoint(0, 0), 20 * 72 / 25.4, 10 * 72 / 25.4, 0.5, false);
-            File.WriteAllBytes(Path.Combine(dir, "lfserverlink_a.pdf"), builder.Build());
-            form.AperturaPDF(form.primaryPlotter, false, Path.Combine(dir, "lfserverlink_a.pdf"));
+            AppendAndOpen(port, "APPEND:N:J1,C:ACME;F:lfserverlink_a.pdf,M:PAPER,LTD:3;!", "lfserverlink_a.pdf");
             // the queue's layouts to do become the copies at the worker's next round
             Assert.True(WaitFor(() => Find<TextBox>("tbCopies").Text == "3"));
             Assert.True(Find<CheckBox>("cbDeterminedCutsONOFF").Checked);
@@ -117,6 +107,45 @@ namespace Tests
 
             form.Close();
             Assert.True(server.WaitForExit(5000), "the server the CM started still runs");
+        }
+
+        // A job appended to the server's queue, then its file (a 20 x 10 mm rectangle) opened in the CM.
+        void AppendAndOpen(int port, string append, string file)
+        {
+            using (var client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp) { ReceiveTimeout = 10000 })
+            {
+                client.Connect(IPAddress.Loopback, port);
+                client.Send(Encoding.ASCII.GetBytes(append));
+                var buf = new byte[1000];
+                Assert.Equal("Job appended to queue with success!", Encoding.ASCII.GetString(buf, 0, client.Receive(buf)));
+            }
+            var builder = new PdfDocumentBuilder();
+            builder.AddPage(PageSize.A4).DrawRectangle(new PdfPoint(0, 0), 20 * 72 / 25.4, 10 * 72 / 25.4, 0.5, false);
+            File.WriteAllBytes(Path.Combine(dir, file), builder.Build());
+            form.AperturaPDF(form.primaryPlotter, false, Path.Combine(dir, file));
+        }
+
+        [Fact]
+        public void AnUnlimitedFileIsCutWithoutCopiesAndAPausedJobReportsPaused()
+        {
+            int port = StartCm();
+            // the copies of an earlier job
+            Find<CheckBox>("cbDeterminedCutsONOFF").Checked = true;
+            Find<TextBox>("tbCopies").Text = "3";
+            AppendAndOpen(port, "APPEND:N:J2,C:ACME;F:lfserverlink_u.pdf,M:PAPER,LTD:u;!", "lfserverlink_u.pdf");
+            Assert.True(WaitFor(() => !Find<CheckBox>("cbDeterminedCutsONOFF").Checked), "an unlimited file kept the copy count");
+
+            Find<CheckBox>("cbBlackmarkDefault").Checked = false;
+            form.cut_delay = 1500;
+            Find<Button>("btnPrint").PerformClick();
+            Assert.True(WaitFor(() => File.ReadAllLines($"{dir}/plotter1.log").Any(c => c.StartsWith("PD"))));
+            Find<Button>("btnPauseResume").PerformClick();
+            // the layout under way ends during the pause: the server hears of it as paused
+            Assert.True(WaitFor(() => form.JobsQueueList.SelectMany(j => j.Files).Any(f => f.LayoutsDone == "1")));
+            JobFileData u = form.JobsQueueList.SelectMany(j => j.Files).Single();
+            Assert.Equal(new[] { "paused", "u" }, new[] { u.Status, u.LayoutsToDo });
+            Find<Button>("btnPrint").PerformClick();
+            Assert.True(WaitFor(() => form.status_cut == 0 && Find<Button>("btnPrint").Text == "Start"), "job did not end");
         }
 
         [Fact]
