@@ -103,12 +103,12 @@ namespace FustellatoreBobine
             if (this.double_plotters)
             {
                 this.selected_plotters.Add(this.secondaryPlotter);
-                // The designer keeps the rows and columns of the second plotter's boxes at 0%.
+                // The designer keeps the rows and columns of the second plotter's boxes, preview and camera
+                // frame and of the colour calibration buttons at 0%.
                 this.tabTopLeft.ColumnStyles[0].Width = this.tabTopLeft.ColumnStyles[4].Width = 6f;
                 this.tabTopLeft.RowStyles[3].Height = this.tabTopLeft.RowStyles[7].Height = 7.5f;
                 this.tabForceSpeed.ColumnStyles[3].Width = 8f;
                 this.tabForceSpeed.ColumnStyles[4].Width = 22.48062f;
-                // and the second plotter's preview, camera frame and the colour calibration buttons.
                 this.tabPDFpreview.RowStyles[1].Height = 100f;
                 this.tabCam.ColumnStyles[1].Width = 100f;
                 this.tabPrimaryPlotter.ColumnStyles[2].Width = this.tabSecondaryPlotter.ColumnStyles[2].Width = 30f;
