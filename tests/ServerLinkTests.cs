@@ -157,14 +157,19 @@ namespace Tests
             // a server back on the port: the next round connects and asks the status again
             var listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
-            Assert.True(WaitFor(listener.Pending), "the CM did not connect again");
-            using (Socket back = listener.AcceptSocket())
+            // the queue window the killed server started may connect again too: the CM's connection asks the status
+            Socket back = null;
+            var buf = new byte[100];
+            for (string asked = ""; asked != "GET_STATUS!"; )
             {
-                var buf = new byte[100];
+                back?.Close();
+                Assert.True(WaitFor(listener.Pending), "the CM did not connect again");
+                back = listener.AcceptSocket();
                 back.ReceiveTimeout = 10000;
-                Assert.Equal("GET_STATUS!", Encoding.ASCII.GetString(buf, 0, back.Receive(buf)));
-                Assert.True(WaitFor(() => Find<Label>("lblStatus").Text == "CONNECTED TO THE SERVER 127.0.0.1:" + port));
+                asked = Encoding.ASCII.GetString(buf, 0, back.Receive(buf));
             }
+            Assert.True(WaitFor(() => Find<Label>("lblStatus").Text == "CONNECTED TO THE SERVER 127.0.0.1:" + port));
+            back.Close();
             listener.Stop();
         }
 
