@@ -108,6 +108,17 @@ namespace Tests
             // the second plotter's preview and camera frame and both colour calibration buttons are given room
             foreach (string name in new[] { "pbPDFpreview2", "pbCam2", "btnColorCal1", "btnColorCal2" })
                 Assert.True(On(() => form.Controls.Find(name, true)[0].Width > 20 && form.Controls.Find(name, true)[0].Height > 20), name);
+            Assert.True(On(() => form.Controls.Find("cbUseJustOnePlotter", true)[0].Height > 10));
+            // in the settings form each box of plotter 2 stands beside plotter 1's, each with its number
+            SettingsForm s = form.objSettingsForm;
+            On(() => { s.Show(); return 0; });
+            foreach (TableLayoutPanel t in new[] { s.tabSavedOffsets, s.tabTools, s.tabCheckAreaXY, s.tabAreaY, s.tabAreaWidth, s.tabAreaHeight })
+                foreach (Control c in t.Controls)
+                    if (c.Name.StartsWith("lblN") || c.Name.EndsWith("2"))
+                        Assert.True(On(() => c.Visible && c.Width > 10 && c.Height > 10), c.Name);
+            foreach (TableLayoutPanel t in new[] { s.tabCheckAreaXY, s.tabAreaY, s.tabAreaWidth, s.tabAreaHeight })
+                Assert.False(On(() => t.GetControlFromPosition(1, 0).Bounds.IntersectsWith(t.GetControlFromPosition(1, 1).Bounds)), t.Name);
+            On(() => { s.Hide(); return 0; });
         }
 
         [Fact]

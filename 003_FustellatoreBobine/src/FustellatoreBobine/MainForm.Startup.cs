@@ -103,8 +103,9 @@ namespace FustellatoreBobine
             if (this.double_plotters)
             {
                 this.selected_plotters.Add(this.secondaryPlotter);
-                // The designer keeps the rows and columns of the second plotter's boxes, preview and camera
-                // frame and of the colour calibration buttons at 0%.
+                // The designer keeps the rows and columns of the second plotter's boxes and numbers (here and in
+                // the settings form), preview and camera frame, of the colour calibration buttons and of
+                // "Cut just with current plotter" at 0%.
                 this.tabTopLeft.ColumnStyles[0].Width = this.tabTopLeft.ColumnStyles[4].Width = 6f;
                 this.tabTopLeft.RowStyles[3].Height = this.tabTopLeft.RowStyles[7].Height = 7.5f;
                 this.tabForceSpeed.ColumnStyles[3].Width = 8f;
@@ -112,8 +113,21 @@ namespace FustellatoreBobine
                 this.tabPDFpreview.RowStyles[1].Height = 100f;
                 this.tabCam.ColumnStyles[1].Width = 100f;
                 this.tabPrimaryPlotter.ColumnStyles[2].Width = this.tabSecondaryPlotter.ColumnStyles[2].Width = 30f;
+                this.tabRight.RowStyles[2].Height = 5f;
+                foreach (TableLayoutPanel t in new TableLayoutPanel[] { s.tabSavedOffsets, s.tabTools })
+                {
+                    t.ColumnStyles[1].Width = t.ColumnStyles[4].Width = 9.389062f;
+                    t.ColumnStyles[2].Width = t.ColumnStyles[3].Width = 19.58804f;
+                }
+                foreach (TableLayoutPanel t in new TableLayoutPanel[] { s.tabCheckAreaXY, s.tabAreaY, s.tabAreaWidth, s.tabAreaHeight })
+                {
+                    t.RowStyles[0].Height = t.RowStyles[1].Height = 50f;
+                    t.ColumnStyles[2].Width = 15f;
+                }
                 foreach (Control c in new Control[] { tabPlotterSelector, cbLockForceSpeed, tbOffsetX2, tbOffsetY2, tbForce2, tbSpeed2, lblN1_OffX, lblN2_OffX, lblN1_OffY, lblN2_OffY, lblN1_Force, lblN2_Force, s.tabSettingsPlotter,
-                    s.tbDeltaX2, s.tbDeltaY2, s.tbBlankDeltaX2, s.tbBlankDeltaY2, s.tbCorrectionX2, s.tbCorrectionY2, s.tbRotation2, s.tbAreaX2, s.tbAreaY2, s.tbAreaWidth2, s.tbAreaHeight2 })
+                    s.tbDeltaX2, s.tbDeltaY2, s.tbBlankDeltaX2, s.tbBlankDeltaY2, s.tbCorrectionX2, s.tbCorrectionY2, s.tbRotation2, s.tbAreaX2, s.tbAreaY2, s.tbAreaWidth2, s.tbAreaHeight2,
+                    s.lblN1_DeltaX, s.lblN2_DeltaX, s.lblN1_DeltaY, s.lblN2_DeltaY, s.lblN1_CorrX, s.lblN2_CorrX, s.lblN1_CorrY, s.lblN2_CorrY, s.lblN1_Rot, s.lblN2_Rot,
+                    s.lblN1_AreaX, s.lblN2_AreaX, s.lblN1_AreaY, s.lblN2_AreaY, s.lblN1_Width, s.lblN2_Width, s.lblN1_Height, s.lblN2_Height })
                 {
                     c.Visible = true;
                 }
