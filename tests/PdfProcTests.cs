@@ -55,6 +55,9 @@ namespace Tests
         {
             DxfPolyline2D mark = new ClassPdfProc().GetBlackmark(Dxf("mark", Hatch(0, 0, 20), Hatch(10, 20, 4)));
             Assert.Equal("10,20 14,20 14,24 10,24", Pts(mark));
+            // of two marks, the lower-left one, whichever comes first
+            Assert.Equal("2,3 6,3 6,7 2,7", Pts(new ClassPdfProc().GetBlackmark(Dxf("marks", Hatch(10, 20, 4), Hatch(2, 3, 4)))));
+            Assert.Equal("2,3 6,3 6,7 2,7", Pts(new ClassPdfProc().GetBlackmark(Dxf("marks2", Hatch(2, 3, 4), Hatch(10, 20, 4)))));
         }
 
         [Fact]
@@ -81,6 +84,20 @@ namespace Tests
                 "LINE|8|0|10|0|20|100|11|0|21|0", "LINE|8|0|10|500|20|500|11|500|21|600"));
             // the four sides of a square become one figure (shared points kept twice), the far line stays alone
             Assert.Equal("500,500 500,600/100,0 100,0 100,100 100,100 0,100 0,0 0,0 100,0", string.Join("/", figs.Select(Pts)));
+            // two lines chained into an open figure keep all their vertices in order
+            figs = new ClassPdfProc().GetFigures(Dxf("open", "LINE|8|0|10|0|20|0|11|100|21|0", "LINE|8|0|10|100|20|0|11|100|21|100"));
+            Assert.Equal("0,0 100,0 100,0 100,100", Pts(figs.Single()));
+        }
+
+        [Fact]
+        public void BulgedSegmentsBecomeArcs()
+        {
+            var proc = new ClassPdfProc();
+            // a half circle below (0,1000)-(200,1000) as LWPOLYLINE and one below (0,5000)-(200,5000) as POLYLINE
+            List<DxfEntity> figs = proc.GetFigures(Dxf("bulge", "LWPOLYLINE|8|0|90|2|70|0|10|0|20|1000|42|1|10|200|20|1000",
+                "POLYLINE|8|0|66|1|10|0|20|0|70|0|0|VERTEX|8|0|10|0|20|5000|42|1|0|VERTEX|8|0|10|200|20|5000|0|SEQEND"));
+            Assert.Equal(new[] { 900.0, 4900.0 }, figs.Select(f => System.Math.Round(proc.GetHeightYPoint(false, f))).OrderBy(y => y));
+            Assert.All(figs, f => Assert.Equal(91, ((DxfPolyline2D)f).Vertices.Count));
         }
 
         [Fact]

@@ -190,6 +190,11 @@ namespace Tests
             Assert.Equal("1-1-2026 9:00", jobs[0].JobStartAt);
             Assert.Equal(new[] { 1, 2, 1 }, jobs.SelectMany(j => j.Files).Select(f => f.Order));
             Assert.Equal(new[] { 0, 1, 2 }, jobs.SelectMany(j => j.Files).Select(f => f.Row));
+            // J1 again with two files: they follow J1's two files as 3 and 4
+            string again = reply + "N:J1,STJ:not cutting,FD:0,FTD:2,C:ACME,TS:;F:d.pdf,ST:not cutting,M:PAPER,CT:0,LD:0,LTD:1,TL:0,TE:0,MS:,FS:;" +
+                "F:e.pdf,ST:not cutting,M:PAPER,CT:0,LD:0,LTD:1,TL:0,TE:0,MS:,FS:;\u0017";
+            jobs = Rules().ReturnJobsQueueList(new ClassPlotter(), again.Split('\u0017').Skip(1).ToArray());
+            Assert.Equal(new[] { 1, 2, 3, 4, 1 }, jobs.SelectMany(j => j.Files).Select(f => f.Order));
         }
 
         [Fact]

@@ -32,15 +32,14 @@ namespace Tests
             OnUi(() => { form.Show(); return ""; });
             // the queue window is 002's own program: keep it out of the server's tests
             form.pathVirgoQueue = Path.Combine(Home, "no queue.exe");
-            KillQueue();
+            KillQueue(form);
         }
 
         public void Dispose()
         {
             OnUi(() => { form.Close(); return ""; });
-            form.serverSocket.Close();    // FormClosing closes only connected sockets, not the listening one
             Thread.Sleep(1000);           // the last bwServer round ends
-            KillQueue();
+            KillQueue(form);
             File.WriteAllText(settingsPath, Settings(5050));   // as shipped
             Environment.CurrentDirectory = savedCwd;
             Clean();
@@ -56,9 +55,9 @@ namespace Tests
             foreach (var f in Directory.GetFiles(Path.Combine(Home, "Report/AlertLogs/Server"))) File.Delete(f);
         }
 
-        void KillQueue()
+        static void KillQueue(FormServer server)
         {
-            var p = (Process)typeof(FormServer).GetField("queueProcess", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            var p = (Process)typeof(FormServer).GetField("queueProcess", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(server);
             if (p != null && !p.HasExited) p.Kill();
         }
 
@@ -95,6 +94,21 @@ namespace Tests
             Assert.Equal("Server ip: 127.0.0.1", OnUi(() => form.Controls.Find("lblServerIp", true)[0].Text));
             using (new Client(port))
                 Assert.True(WaitFor(() => OnUi(() => form.Controls.Find("lblServerStatus", true)[0].Text) == "Server status: clients connected 1"));
+            // the client goes away: its socket is closed and leaves the list
+            Assert.True(WaitFor(() => form.clientSocketList.Count == 0 && OnUi(() => form.Controls.Find("lblServerStatus", true)[0].Text) == "Server status: clients connected 0"));
+        }
+
+        [Fact]
+        public void ASecondServerOnTheBusyPortLogsWhileItWaitsAndStartsWhenThePortIsFree()
+        {
+            var second = new FormServer();
+            StandIn.Ui.BeginInvoke(new Action(() => second.Show()));
+            bool logged = WaitFor(() => Directory.GetFiles(Path.Combine(Home, "Report/AlertLogs/Server")).Any(f => Read(f).Contains("COULD NOT CREATE SERVER")));
+            form.serverSocket.Close();
+            Assert.True(WaitFor(() => StandIn.OnUi(() => second.Visible)));
+            KillQueue(second);
+            OnUi(() => { second.Close(); return ""; });
+            Assert.True(logged);
         }
 
         [Fact]

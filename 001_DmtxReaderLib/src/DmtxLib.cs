@@ -19,9 +19,10 @@ namespace DmtxReaderLib
             // リーダーの初期化
             BarcodeReader m_dcRdr = new BarcodeReader();
             // Replacing the format list restricts decoding to the formats added below, so only
-            // QR_CODE symbols are tried.
+            // QR_CODE and DATA_MATRIX symbols are tried.
             m_dcRdr.Options.PossibleFormats = new List<BarcodeFormat>();
             m_dcRdr.Options.PossibleFormats.Add(BarcodeFormat.QR_CODE);
+            m_dcRdr.Options.PossibleFormats.Add(BarcodeFormat.DATA_MATRIX);
             // Decodes the payload bytes as UTF-8 rather than guessing the encoding.
             m_dcRdr.Options.CharacterSet = "UTF-8";
 

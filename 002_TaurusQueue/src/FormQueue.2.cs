@@ -241,11 +241,12 @@ namespace TaurusQueue
                             }
                             if (objJobToTest != null)           //se il lavoro c'è già nella lista lo aggiorno
                             {
+                                int filesBefore = objJobToTest.Files.Count;
                                 foreach (JobFileData objFileTemp in objClassJob.Files)
                                 {
                                     // Shifts the order past the files already held. For example, 2
                                     // existing files plus a new file of order 1 gives order 3.
-                                    objFileTemp.Order = objFileTemp.Order + objJobToTest.Files.Count;
+                                    objFileTemp.Order = objFileTemp.Order + filesBefore;
                                     objJobToTest.Files.Add(objFileTemp);
                                 }
                             }
@@ -381,6 +382,7 @@ namespace TaurusQueue
               string value = "";
                 StreamReader ini_file = new StreamReader(this.pathServerSettings);
                 string fileAttr = ini_file.ReadToEnd();
+                ini_file.Close();
                 string[] split_text = fileAttr.Split('_');
                 int split_point = 0;
                 value = "";
@@ -400,12 +402,11 @@ namespace TaurusQueue
                    }
                    else if (testo.Contains("SERVER PORT"))
                    {
-                       // A non-numeric port throws, and the catch below reports it; in that case
-                       // the reader is not closed.
+                       // A non-numeric port throws, and the catch below reports it; the reader is
+                       // already closed.
                        this.server_port = Convert.ToInt32(value);
                    }
                 }
-                ini_file.Close();
             }
            catch (Exception e)
             {

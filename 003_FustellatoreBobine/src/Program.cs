@@ -191,9 +191,14 @@ public class ClassPdfProc
                             EntityColor c_line = dlpl.Color;
                             dpl.Color = c_line;
 
+                            DxfLwPolyline.Vertex prev = null;
                             foreach (DxfLwPolyline.Vertex v in dlpl.Vertices)
                             {
+                                // A bulge on the previous vertex makes the segment to this one an
+                                // arc, so its inner points come first.
+                                if (prev != null && prev.Bulge != 0) { this.AddBulgeArcPoints(dpl, prev.X, prev.Y, v.X, v.Y, prev.Bulge); }
                                 dpl.Vertices.Add(new WW.Math.Point2D(v.X, v.Y));
+                                prev = v;
                             }
 
                             if (!this.ConnectEntityToFigures(dpl, myfigures))
@@ -220,9 +225,12 @@ public class ClassPdfProc
 
                             using (IEnumerator<DxfVertex2D> v = dlpl.Vertices.GetEnumerator())
                             {
+                                DxfVertex2D prev = null;
                                 while (v.MoveNext())
                                 {
+                                    if (prev != null && prev.Bulge != 0) { this.AddBulgeArcPoints(dpl, prev.X, prev.Y, v.Current.X, v.Current.Y, prev.Bulge); }
                                     dpl.Vertices.Add(new WW.Math.Point2D(v.Current.X, v.Current.Y));
+                                    prev = v.Current;
                                 }
                             }
 
@@ -278,7 +286,8 @@ public class ClassPdfProc
             dpl.Vertices.Add(4, 0);
 
             int i;
-            Point2D minXY = new Point2D(0, 0);
+            // Starts far above and right of any mark, so the first accepted mark sets it.
+            Point2D minXY = new Point2D(100000, 100000);
             bool isFirst = false;
             bool isTrgl;
 
@@ -632,9 +641,9 @@ public class ClassPdfProc
     }
 
     /// <summary>
-    /// Rotates each polyline with more than two vertices so it starts at its rightmost vertex,
-    /// taking the lowest Y on ties. If the next vertex is higher, the vertex order is reversed. The
-    /// list is changed in place and also returned.
+    /// Rotates each closed polyline with more than two vertices so it starts at its rightmost vertex,
+    /// taking the lowest Y on ties (an open one keeps its start). If the next vertex is higher, the
+    /// vertex order is reversed. The list is changed in place and also returned.
     /// </summary>
     public List<DxfEntity> GetClockwiseFigures(List<DxfEntity> f_figures_list)
     {
@@ -692,7 +701,8 @@ public class ClassPdfProc
     /// <summary>
     /// Rewrites a closed polyline, whose last vertex repeats its first, so that it starts at
     /// f_new_origin. The old last vertex is skipped and the new origin is written again at the end.
-    /// Example: A B C A with origin B gives B C A B. The vertex count stays the same.
+    /// Example: A B C A with origin B gives B C A B. The vertex count stays the same. An open
+    /// polyline is copied unchanged.
     /// </summary>
     public DxfPolyline2D SetNewFigureOrigin(DxfPolyline2D f_figure, DxfVertex2D f_new_origin)
     {
@@ -702,11 +712,23 @@ public class ClassPdfProc
         rtrn.Color = c_line;
 
         int fig_count = f_figure.Vertices.IndexOf(f_new_origin);
+        int wrap_at = f_figure.Vertices.Count - 1;
+
+        // An open polyline, whose last vertex is not its first, has no closing edge to start
+        // from: it keeps its start and all its vertices.
+        DxfVertex2D first = f_figure.Vertices[0];
+        DxfVertex2D last = f_figure.Vertices[f_figure.Vertices.Count - 1];
+        if (first.X != last.X || first.Y != last.Y)
+        {
+            fig_count = 0;
+            wrap_at = f_figure.Vertices.Count;
+        }
 
         for (int i = 0; i < f_figure.Vertices.Count; i += 1)
         {
-            // Wrapping at Count - 1 rather than Count is what drops the duplicated closing vertex.
-            if (fig_count == f_figure.Vertices.Count - 1) { fig_count = 0; }
+            // Wrapping a closed polyline at Count - 1 rather than Count is what drops its duplicated
+            // closing vertex.
+            if (fig_count == wrap_at) { fig_count = 0; }
 
             rtrn.Vertices.Add(f_figure.Vertices[fig_count]);
             fig_count += 1;
@@ -834,6 +856,33 @@ public class ClassPdfProc
             }
         }
         return rtrn;
+    }
+
+    /// <summary>
+    /// Adds to f_figure the inner points of the arc that a bulge makes of the segment from the
+    /// start to the end point, one every 2 degrees; the end point itself is not added. The bulge is
+    /// the tangent of a quarter of the arc's angle, positive for an anticlockwise arc.
+    /// </summary>
+    public void AddBulgeArcPoints(DxfPolyline2D f_figure, double f_start_x, double f_start_y, double f_end_x, double f_end_y, double f_bulge)
+    {
+        double chord = Math.Sqrt(Math.Pow(f_end_x - f_start_x, 2.0) + Math.Pow(f_end_y - f_start_y, 2.0));
+        if (chord == 0) { return; }
+
+        double angle = 4.0 * Math.Atan(f_bulge);
+        // The centre lies on the chord's perpendicular through its midpoint, at (chord / 2) /
+        // tan(angle / 2) to the left of the chord; a negative distance puts it to the right.
+        double offset = chord * 0.5 * (1.0 - (f_bulge * f_bulge)) / (2.0 * f_bulge);
+        double centre_x = ((f_start_x + f_end_x) * 0.5) - ((f_end_y - f_start_y) / chord * offset);
+        double centre_y = ((f_start_y + f_end_y) * 0.5) + ((f_end_x - f_start_x) / chord * offset);
+        double radius = Math.Sqrt(Math.Pow(f_start_x - centre_x, 2.0) + Math.Pow(f_start_y - centre_y, 2.0));
+        double start_angle = Math.Atan2(f_start_y - centre_y, f_start_x - centre_x);
+
+        int steps = (int)Math.Ceiling(Math.Abs(angle) / (Math.PI / 90.0));
+        for (int k = 1; k < steps; k += 1)
+        {
+            double a = start_angle + (angle * k / steps);
+            f_figure.Vertices.Add(new WW.Math.Point2D(centre_x + (radius * Math.Cos(a)), centre_y + (radius * Math.Sin(a))));
+        }
     }
 
     // Dimensioni complessive grafica - NOTE / ASSUNZIONI:

@@ -237,9 +237,11 @@ namespace TaurusServer
                             {
                                 if (myClassJobTemp.Code == myClassJob.Code)
                                 {
+                                    int filesBefore = myClassJob.Files.Count;
+
                                     foreach (JobFileData myJobFileData in myClassJobTemp.Files)
                                     {
-                                        myJobFileData.Order = myClassJob.Files.Count + myJobFileData.Order;
+                                        myJobFileData.Order = filesBefore + myJobFileData.Order;
 
                                         myClassJob.Files.Add(myJobFileData);
                                     }
@@ -684,6 +686,8 @@ namespace TaurusServer
 
                 allparameters = myReader.ReadToEnd();
 
+                myReader.Close();
+
                 int pos_diduepunti = 0;
 
                 string valuestring = "";
@@ -726,8 +730,6 @@ namespace TaurusServer
                         communication_protocol = valuestring;
                     }
                 }
-
-                myReader.Close();
             }
             catch (Exception)
             {
@@ -740,7 +742,8 @@ namespace TaurusServer
 
                 if (ProcessArray.Length > 1)
                 {
-                    ProcessArray[0].Kill();
+                    // The other instance is killed, never this one.
+                    ProcessArray[ProcessArray[0].Id == System.Diagnostics.Process.GetCurrentProcess().Id ? 1 : 0].Kill();
                 }
             }
             catch (Exception exc)
@@ -803,9 +806,18 @@ namespace TaurusServer
                     LogErrorProcessor(log_error);
 
                     AggiornaTextBoxProcessor(log_error, tbServerStatus);
+
+                    // The socket that could not bind is closed; the next try makes a new one
+                    if (serverSocket != null)
+                    {
+                        serverSocket.Close();
+                    }
                 }
 
                 Module1.Sleep(1000);
+
+                // The window and the queued log messages go on while the server waits for its address
+                Application.DoEvents();
             }
 
             // Run Virgo Queue after startup
@@ -985,10 +997,20 @@ namespace TaurusServer
 
             int n_clients_connected = 0;
             
+            List<Socket> closedSocketList = new List<Socket>();
+
             //start operations one by one with each connected socket
             foreach( var clientSocket in clientSocketList)
             {
-                if (clientSocket.Connected)
+                // A client that closed its end is readable with nothing to read: its socket is closed
+                // and taken out of the list after this round, as is one that a failed send left unconnected
+                if ((!clientSocket.Connected) || (clientSocket.Poll(0, SelectMode.SelectRead) && (clientSocket.Available == 0)))
+                {
+                    clientSocket.Close();
+
+                    closedSocketList.Add(clientSocket);
+                }
+                else if (clientSocket.Connected)
                 {
                     n_clients_connected = n_clients_connected + 1;
 
@@ -1708,6 +1730,11 @@ namespace TaurusServer
                 z = z + 1;
             }
 
+            foreach (Socket closedSocket in closedSocketList)
+            {
+                clientSocketList.Remove(closedSocket);
+            }
+
             bwServer.ReportProgress(n_clients_connected);
 
             SetJobsStatus(JobsQueueList);
@@ -1725,6 +1752,8 @@ namespace TaurusServer
                 foreach (Socket myTempSocket in cuttingProgramList)
                 {
                     clientSocketList.Remove(myTempSocket);
+
+                    myTempSocket.Close();
                 }
             }
             
@@ -1770,7 +1799,8 @@ namespace TaurusServer
                 }
             }
 
-            if ((serverSocket != null) && (serverSocket.Connected))
+            // The listening socket is never connected: it is shut down and closed all the same
+            if (serverSocket != null)
             {
 
                 try

@@ -78,7 +78,7 @@ namespace WW.Cad.IO
                 }
                 if (code == 2 && section == null) { section = val; continue; }
                 if (inLayer) { if (code == 2) layerName = val; else if (code == 62) layerColor = short.Parse(val); continue; }
-                if (vtx != null) { if (code == 10) vtx.X = d; else if (code == 20) vtx.Y = d; continue; }
+                if (vtx != null) { if (code == 10) vtx.X = d; else if (code == 20) vtx.Y = d; else if (code == 42) vtx.Bulge = d; continue; }
                 if (ent == null) continue;
                 if (code == 8) { ent.Layer = val; continue; }
                 if (code == 62) { ent.Color.Index = short.Parse(val); continue; }
@@ -103,6 +103,7 @@ namespace WW.Cad.IO
                     if (code == 70) lw.Closed = (int.Parse(val) & 1) != 0;
                     else if (code == 10) { lwv = new DxfLwPolyline.Vertex(d, 0); lw.Vertices.Add(lwv); }
                     else if (code == 20 && lwv != null) lwv.Y = d;
+                    else if (code == 42 && lwv != null) lwv.Bulge = d;
                 }
                 else if (poly != null)
                 {

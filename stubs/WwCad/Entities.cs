@@ -43,7 +43,7 @@ namespace WW.Cad.Model.Entities
     {
         public class Vertex
         {
-            public double X, Y;
+            public double X, Y, Bulge;
             public Vertex(double x, double y) { X = x; Y = y; }
         }
 
@@ -53,13 +53,13 @@ namespace WW.Cad.Model.Entities
 
         protected override void CopyParts()
         {
-            Vertices = Vertices.ConvertAll(v => new Vertex(v.X, v.Y));
+            Vertices = Vertices.ConvertAll(v => new Vertex(v.X, v.Y) { Bulge = v.Bulge });
         }
     }
 
     public class DxfVertex2D
     {
-        public double X, Y;
+        public double X, Y, Bulge;
         public DxfVertex2D() { }
         public DxfVertex2D(double x, double y) { X = x; Y = y; }
     }
@@ -79,7 +79,7 @@ namespace WW.Cad.Model.Entities
         protected override void CopyParts()
         {
             DxfVertex2DCollection vs = new DxfVertex2DCollection();
-            foreach (DxfVertex2D v in Vertices) vs.Add(v.X, v.Y);
+            foreach (DxfVertex2D v in Vertices) vs.Add(new DxfVertex2D(v.X, v.Y) { Bulge = v.Bulge });
             Vertices = vs;
         }
     }

@@ -175,6 +175,7 @@ namespace FustellatoreBobine
                                 {
                                     if (tempClassJob.Code == currClassJob.Code)
                                     {
+                                        int filesBefore = currClassJob.Files.Count;
                                         foreach (JobFileData currJobFileData in tempClassJob.Files)
                                         {
                                             // When a job code repeats in the queue, its files are
@@ -182,7 +183,7 @@ namespace FustellatoreBobine
                                             // Order is shifted past the files already there. For
                                             // example, a job holding 3 files that receives files
                                             // with Order 1 and 2 gives them Order 4 and 5.
-                                            currJobFileData.Order = currClassJob.Files.Count + currJobFileData.Order;
+                                            currJobFileData.Order = filesBefore + currJobFileData.Order;
                                             currClassJob.Files.Add(currJobFileData);
                                         }
                                         jobFound = true;
