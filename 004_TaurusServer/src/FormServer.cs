@@ -1010,7 +1010,7 @@ namespace TaurusServer
 
                     closedSocketList.Add(clientSocket);
                 }
-                else if (clientSocket.Connected)
+                else
                 {
                     n_clients_connected = n_clients_connected + 1;
 
