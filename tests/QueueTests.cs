@@ -49,7 +49,6 @@ namespace Tests
         public void Dispose()
         {
             OnUi(() => { queue?.Close(); server?.Close(); return 0; });
-            server?.serverSocket.Close();    // FormClosing closes only connected sockets, not the listening one
             File.WriteAllText(SettingsPath, savedSettings);
             File.WriteAllText(LanguagesPath, savedLanguages);
         }
@@ -167,7 +166,7 @@ namespace Tests
         {
             OnUi(() => { server.Close(); return 0; });
             server.serverSocket.Close();
-            Assert.True(WaitFor(() => Directory.GetFiles(LogDir).Any(f => File.ReadAllText(f).Contains("QUEUE NOT CONNECTED TO THE SERVER"))));
+            Assert.True(WaitFor(() => Directory.GetFiles(LogDir).Any(f => StandIn.ReadShared(f).Contains("QUEUE NOT CONNECTED TO THE SERVER"))));
             var again = new FormServer();
             OnUi(() => { again.Show(); return server = again; });
             KeepQueueOut(server);

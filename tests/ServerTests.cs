@@ -68,7 +68,7 @@ namespace Tests
             return false;
         }
 
-        static string Read(string path) => File.Exists(path) ? File.ReadAllText(path) : "";
+        static string Read(string path) => File.Exists(path) ? StandIn.ReadShared(path) : "";
 
         static string OnUi(Func<string> f) => StandIn.OnUi(f);
 
@@ -102,10 +102,12 @@ namespace Tests
         public void ASecondServerOnTheBusyPortLogsWhileItWaitsAndStartsWhenThePortIsFree()
         {
             var second = new FormServer();
-            StandIn.Ui.BeginInvoke(new Action(() => second.Show()));
+            // shown without the test thread's synchronization context, as OnUi does: else the worker's rounds end on the test thread
+            StandIn.Ui.BeginInvoke(new Action(() => { SynchronizationContext.SetSynchronizationContext(null); second.Show(); }));
             bool logged = WaitFor(() => Directory.GetFiles(Path.Combine(Home, "Report/AlertLogs/Server")).Any(f => Read(f).Contains("COULD NOT CREATE SERVER")));
             form.serverSocket.Close();
             Assert.True(WaitFor(() => StandIn.OnUi(() => second.Visible)));
+            second.pathVirgoQueue = Path.Combine(Home, "no queue.exe");
             KillQueue(second);
             OnUi(() => { second.Close(); return ""; });
             Assert.True(logged);

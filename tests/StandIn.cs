@@ -27,6 +27,14 @@ namespace Tests
         // report on pool threads, as in the programs under Mono.
         public static T OnUi<T>(Func<T> f) => (T)Ui.Invoke(new Func<T>(() => { SynchronizationContext.SetSynchronizationContext(null); return f(); }));
 
+        // The text of a file that a form on the UI thread may be writing: shared for writing, so that the form's writer never
+        // meets a sharing violation (Mono checks sharing within a process) and opens its error box on the UI thread.
+        public static string ReadShared(string path)
+        {
+            using (var r = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete)))
+                return r.ReadToEnd();
+        }
+
         static readonly string Stubs = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(StandIn).Assembly.Location), "../../../stubs/plotter"));
         static readonly string PlottersSettings = Path.Combine(Path.GetDirectoryName(typeof(StandIn).Assembly.Location), "Data", "Double plotter settings.txt");
 
