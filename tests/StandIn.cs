@@ -10,13 +10,14 @@ namespace Tests
     static class StandIn
     {
         // One UI thread for the tests that show forms themselves: two threads pumping Mono's X11 driver deadlock.
+        // Its loop also reads the X events of the CM tests' windows: an error met there must not end the thread.
         public static readonly Control Ui = StartUi();
 
         static Control StartUi()
         {
             Control c = null;
             var ready = new ManualResetEvent(false);
-            var t = new Thread(() => { c = new Control(); c.CreateControl(); ready.Set(); Application.Run(); }) { IsBackground = true };
+            var t = new Thread(() => { c = new Control(); c.CreateControl(); ready.Set(); while (true) try { Application.Run(); } catch (Exception) { } }) { IsBackground = true };
             t.SetApartmentState(ApartmentState.STA);
             t.Start();
             ready.WaitOne();
