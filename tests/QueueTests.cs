@@ -165,7 +165,6 @@ namespace Tests
         public void TheQueueLogsAStoppedServerAndReconnects()
         {
             OnUi(() => { server.Close(); return 0; });
-            server.serverSocket.Close();
             Assert.True(WaitFor(() => Directory.GetFiles(LogDir).Any(f => StandIn.ReadShared(f).Contains("QUEUE NOT CONNECTED TO THE SERVER"))));
             var again = new FormServer();
             OnUi(() => { again.Show(); return server = again; });
