@@ -5,7 +5,7 @@ using ZXing;
 namespace DmtxReaderLib
 {
     /// <summary>
-    /// dmtxライブラリを介して処理するdmtxモジュールです。
+    /// ZXingライブラリを介して処理するdmtxモジュールです。
     /// </summary>
     public static class DmtxLib
     {
@@ -17,22 +17,22 @@ namespace DmtxReaderLib
         public static string Read(Bitmap f_bmp)
         {
             // リーダーの初期化
-            BarcodeReader m_dcRdr = new BarcodeReader();
+            BarcodeReader reader = new BarcodeReader();
             // Replacing the format list restricts decoding to the formats added below, so only
             // QR_CODE and DATA_MATRIX symbols are tried.
-            m_dcRdr.Options.PossibleFormats = new List<BarcodeFormat>();
-            m_dcRdr.Options.PossibleFormats.Add(BarcodeFormat.QR_CODE);
-            m_dcRdr.Options.PossibleFormats.Add(BarcodeFormat.DATA_MATRIX);
+            reader.Options.PossibleFormats = new List<BarcodeFormat>();
+            reader.Options.PossibleFormats.Add(BarcodeFormat.QR_CODE);
+            reader.Options.PossibleFormats.Add(BarcodeFormat.DATA_MATRIX);
             // Decodes the payload bytes as UTF-8 rather than guessing the encoding.
-            m_dcRdr.Options.CharacterSet = "UTF-8";
+            reader.Options.CharacterSet = "UTF-8";
 
             // imageを渡し、コードを読み取る
-            Result m_dcRes = m_dcRdr.Decode(f_bmp);
+            Result result = reader.Decode(f_bmp);
             // Decode returns null when no code is found; callers get an empty string instead,
             // never null.
-            if (m_dcRes != null)
+            if (result != null)
             {
-                return m_dcRes.Text;
+                return result.Text;
             }
             else
             {
