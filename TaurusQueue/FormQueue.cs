@@ -283,38 +283,27 @@ namespace TaurusQueue
             // For each job, a file counts as completed when LD >= LTD. Any "cutting" or "paused"
             // file gives the job that status, with the last such file winning. If every file is
             // completed, the job is "completed".
-            JobFileData objJobFileData1 = null;
-            ClassJob objClassJob1 = null;
-            string str = "";
             int countCompleted = 0;
             int fileWithKownedStartAndEndDays = 0;
             int n = 0;
             int m = 0;
             string startDayPartFile = "";
-            string endDayPartFile = "";
             string jobStatusByFiles = "";
-            var jobsEnumerator = InputList.GetEnumerator();
-            while (jobsEnumerator.MoveNext())             //su tutti i lavori trovati nella coda
+            foreach (ClassJob objClassJob1 in InputList)             //su tutti i lavori trovati nella coda
             {
-               objClassJob1 = jobsEnumerator.Current;
                fileWithKownedStartAndEndDays = 0;
-               endDayPartFile = str;
-               startDayPartFile = endDayPartFile;
+               startDayPartFile = "";
                countCompleted = 0;
-               jobStatusByFiles = endDayPartFile;
-               var filesEnumerator = objClassJob1.Files.GetEnumerator();
-               while (filesEnumerator.MoveNext())
+               jobStatusByFiles = "";
+               foreach (JobFileData objJobFileData1 in objClassJob1.Files)
                {
-                  objJobFileData1 = filesEnumerator.Current;
                      try
                    {
                            // Unlimited quantities carry a "u", are never auto-completed here, and
                            // keep whatever status the server sent.
                            if (!objJobFileData1.LayoutsToDo.Contains("u"))
                          {
-                               n = 0;
                                n = Convert.ToInt32(objJobFileData1.LayoutsDone);
-                               m = 0;
                                m = Convert.ToInt32(objJobFileData1.LayoutsToDo);
                                // For example, LD 3 and LTD 3 marks the file completed; LTD -1 with
                                // any LD of 0 or more also counts as completed.
