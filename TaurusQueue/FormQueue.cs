@@ -284,14 +284,14 @@ namespace TaurusQueue
             // file gives the job that status, with the last such file winning. If every file is
             // completed, the job is "completed".
             int countCompleted = 0;
-            int fileWithKownedStartAndEndDays = 0;
-            int n = 0;
-            int m = 0;
+            int filesWithStartAt = 0;
+            int layoutsDone = 0;
+            int layoutsToDo = 0;
             string startDayPartFile = "";
             string jobStatusByFiles = "";
             foreach (ClassJob objClassJob1 in InputList)             //su tutti i lavori trovati nella coda
             {
-               fileWithKownedStartAndEndDays = 0;
+               filesWithStartAt = 0;
                startDayPartFile = "";
                countCompleted = 0;
                jobStatusByFiles = "";
@@ -303,11 +303,11 @@ namespace TaurusQueue
                            // keep whatever status the server sent.
                            if (!objJobFileData1.LayoutsToDo.Contains("u"))
                          {
-                               n = Convert.ToInt32(objJobFileData1.LayoutsDone);
-                               m = Convert.ToInt32(objJobFileData1.LayoutsToDo);
+                               layoutsDone = Convert.ToInt32(objJobFileData1.LayoutsDone);
+                               layoutsToDo = Convert.ToInt32(objJobFileData1.LayoutsToDo);
                                // For example, LD 3 and LTD 3 marks the file completed; LTD -1 with
                                // any LD of 0 or more also counts as completed.
-                               if (n >= m)
+                               if (layoutsDone >= layoutsToDo)
                              {
                                    countCompleted = countCompleted + 1;
                                    objJobFileData1.Status = "completed";
@@ -330,7 +330,7 @@ namespace TaurusQueue
                    if (objJobFileData1.FileStartAt.Length > 0)
                    {
                                        startDayPartFile = objJobFileData1.FileStartAt;
-                                       fileWithKownedStartAndEndDays = fileWithKownedStartAndEndDays + 1;
+                                       filesWithStartAt = filesWithStartAt + 1;
                                       
                    }
                   
@@ -338,7 +338,7 @@ namespace TaurusQueue
                
                // The job start is overwritten only when exactly one file has a start time. With 0
                // or with 2 or more, the value parsed from TS: is kept.
-               if (fileWithKownedStartAndEndDays == 1)
+               if (filesWithStartAt == 1)
                {
                            objClassJob1.JobStartAt = startDayPartFile;
                }
