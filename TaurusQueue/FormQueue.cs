@@ -133,7 +133,7 @@ namespace TaurusQueue
         {
             // Each array element is one job block, split on ';': the first piece holds the job
             // attributes and each later piece holds one file's attributes, split on ','.
-            List<ClassJob> jobsQueueList1 = new List<ClassJob>();
+            List<ClassJob> jobsList = new List<ClassJob>();
             int count = 0;
             while (count < JobsQueueArray.Length)   //ciclo finchè non ho ciclato tutti i lavori presenti nella queue
             {
@@ -166,13 +166,13 @@ namespace TaurusQueue
                         }
                         // Counts only the non-empty file blocks in this job, so file Order runs 1,
                         // 2, 3 within the block.
-                        int countTest = 0;
-                        int count2 = 1;                 // salta il primo blocco, quello delle informazioni sui lavori
-                        while (count2 < jobBlockArray.Length)
+                        int fileOrder = 0;
+                        int blockIndex = 1;                 // salta il primo blocco, quello delle informazioni sui lavori
+                        while (blockIndex < jobBlockArray.Length)
                         {
-                            if (jobBlockArray[count2].Length > 0)
+                            if (jobBlockArray[blockIndex].Length > 0)
                             {
-                                string[] fileAttrArray = jobBlockArray[count2].Split(',');
+                                string[] fileAttrArray = jobBlockArray[blockIndex].Split(',');
                                 // Each attribute a block leaves out keeps the value of the shared
                                 // template object. With the constructor defaults, a missing LD
                                 // stays "0".
@@ -220,10 +220,10 @@ namespace TaurusQueue
                                     }
                                 }
 
-                                countTest = countTest + 1;
-                                objClassJob.Files.Add(this.objJobFileData.GetJobFileData(countTest, fileName, statusFile, materialFile, cutTestsFile, LDFile, LTDFile, totLabels, timeElapsed, materialSpeed, file_start_at));
+                                fileOrder = fileOrder + 1;
+                                objClassJob.Files.Add(this.objJobFileData.GetJobFileData(fileOrder, fileName, statusFile, materialFile, cutTestsFile, LDFile, LTDFile, totLabels, timeElapsed, materialSpeed, file_start_at));
                             }
-                            count2 = count2 + 1;
+                            blockIndex = blockIndex + 1;
                         }
                         // A job block with no file blocks is dropped entirely.
                         if (objClassJob.Files.Count > 0)
@@ -231,7 +231,7 @@ namespace TaurusQueue
                             // The same job code can arrive in more than one block; the files are
                             // then merged into the first job with that code.
                             ClassJob objJobToTest = null;
-                            foreach (ClassJob objJobTemp in jobsQueueList1)
+                            foreach (ClassJob objJobTemp in jobsList)
                             {
                                 if (objClassJob.Code == objJobTemp.Code)
                                 {
@@ -252,7 +252,7 @@ namespace TaurusQueue
                             }
                             else
                             {
-                                jobsQueueList1.Add(objClassJob);     //se il lavoro non c'è ancora nella lista lo aggiungo
+                                jobsList.Add(objClassJob);     //se il lavoro non c'è ancora nella lista lo aggiungo
                             }
                         }
                     }
@@ -261,19 +261,19 @@ namespace TaurusQueue
             }
             // Status is derived only after all the blocks for a job are merged, so the completed
             // count covers every file.
-            SetJobsStatus(jobsQueueList1);
+            SetJobsStatus(jobsList);
             // Row numbers count files across the whole list in display order. They must match the
             // grid row indexes used by the click handlers and RemoveDatagridRow.
             int rowCount = 0;
-            foreach (ClassJob objClassJob2 in jobsQueueList1)
+            foreach (ClassJob objJob in jobsList)
             {
-                foreach (JobFileData objJobFileData2 in objClassJob2.Files)
+                foreach (JobFileData objFile in objJob.Files)
                 {
-                    objJobFileData2.Row = rowCount;
+                    objFile.Row = rowCount;
                     rowCount = rowCount + 1;
                 }
             }
-            return jobsQueueList1;
+            return jobsList;
         }
 
         
