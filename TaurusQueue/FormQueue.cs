@@ -744,11 +744,11 @@ namespace TaurusQueue
                     // The socket is non-blocking, so sends and receives can fail at once with
                     // WouldBlock instead of waiting out the 2 s timeouts.
                     this.clientSocket.Blocking = false;
-                    if (!this.bwContactServer.IsBusy == true)
+                    if (!this.bwContactServer.IsBusy)
                     {
                         this.bwContactServer.RunWorkerAsync();
                     }
-                    if (!this.bwCheckLanguage.IsBusy == true)
+                    if (!this.bwCheckLanguage.IsBusy)
                     {
                         this.bwCheckLanguage.RunWorkerAsync();
                     }
@@ -765,7 +765,7 @@ namespace TaurusQueue
             // Header clicks give a RowIndex of -1.
             if (e.RowIndex > -1)
             {
-                if (this.ReloadingDatagrid == false)
+                if (!this.ReloadingDatagrid)
                 {
                     
                     // Only sets the pending row; the actual removal and REMOVE message happen on
@@ -815,7 +815,7 @@ namespace TaurusQueue
         {
             try
             {
-                if (this.form_queue_connesso_a_server == false)
+                if (!this.form_queue_connesso_a_server)
                 {
                     try
                     {
@@ -883,7 +883,7 @@ namespace TaurusQueue
             // Restarts the poll after a short pause, for as long as the form is not closing.
             // Without the closing check, the worker would restart after the form is gone.
             Thread.Sleep(50);
-            if (this.sto_chiudendo_form_queue == false)
+            if (!this.sto_chiudendo_form_queue)
             {
                 this.bwContactServer.RunWorkerAsync();
             }
@@ -893,7 +893,7 @@ namespace TaurusQueue
         {
             // Set first, so the worker completion handlers stop restarting.
             this.sto_chiudendo_form_queue = true;
-            if (this.clientSocket != null && this.clientSocket.Connected == true)
+            if (this.clientSocket != null && this.clientSocket.Connected)
             {
                 try
                 {
@@ -970,7 +970,7 @@ namespace TaurusQueue
         {
             // Restarts the language check for as long as the form is open.
             Thread.Sleep(20);
-            if (this.sto_chiudendo_form_queue == false)
+            if (!this.sto_chiudendo_form_queue)
             {
                 this.bwCheckLanguage.RunWorkerAsync();
             }
