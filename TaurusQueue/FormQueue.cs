@@ -374,7 +374,6 @@ namespace TaurusQueue
                 ini_file.Close();
                 string[] split_text = fileAttr.Split('_');
                 int split_point = 0;
-                value = "";
                 foreach (string testo in split_text) // leggo le varie impostazioni dal file di configurazione
                 {
                    // If an entry has no ':', IndexOf returns -1 and Remove(0, 0) keeps the whole
@@ -435,7 +434,7 @@ namespace TaurusQueue
             // The grid is rebuilt only when the job count, a job's code, customer or file count,
             // or any file field differs. Comparison is positional, so a reordered queue also
             // counts as a change.
-            if (newQueueList.Count == this.old_JobsQueueList.Count && newQueueList.Count == this.old_JobsQueueList.Count)
+            if (newQueueList.Count == this.old_JobsQueueList.Count)
             {   //se la lista dei lavori nuova è identica a quella vecchia non devo aggiornare il datagrid
                 reload_datagrid = false;
                 counter = 0;
@@ -701,7 +700,6 @@ namespace TaurusQueue
             this.pathDeleteRowImage = this.pathInterface + "trash.png";
             this.pathCheckboxCompleted = this.pathInterface + "flag.png";
             this.pathCheckboxNotCompleted = this.pathInterface + "no-flag.png";
-            this.pathDeleteRowImage = this.pathInterface + "trash.png";
             this.pathServerSettings = this.dataPath + "Server settings.txt";
             DateTime dateAndTime = DateTime.Now;
             // One log file per day. It is named with the default pattern, because the culture
