@@ -230,24 +230,24 @@ namespace TaurusQueue
                         {
                             // The same job code can arrive in more than one block; the files are
                             // then merged into the first job with that code.
-                            ClassJob objJobToTest = null;
+                            ClassJob objExistingJob = null;
                             foreach (ClassJob objJobTemp in jobsList)
                             {
                                 if (objClassJob.Code == objJobTemp.Code)
                                 {
-                                    objJobToTest = objJobTemp;
+                                    objExistingJob = objJobTemp;
                                     break;
                                 }
                             }
-                            if (objJobToTest != null)           //se il lavoro c'è già nella lista lo aggiorno
+                            if (objExistingJob != null)           //se il lavoro c'è già nella lista lo aggiorno
                             {
-                                int filesBefore = objJobToTest.Files.Count;
+                                int filesBefore = objExistingJob.Files.Count;
                                 foreach (JobFileData objFileTemp in objClassJob.Files)
                                 {
                                     // Shifts the order past the files already held. For example, 2
                                     // existing files plus a new file of order 1 gives order 3.
                                     objFileTemp.Order = objFileTemp.Order + filesBefore;
-                                    objJobToTest.Files.Add(objFileTemp);
+                                    objExistingJob.Files.Add(objFileTemp);
                                 }
                             }
                             else
@@ -370,9 +370,9 @@ namespace TaurusQueue
             {
               string value = "";
                 StreamReader ini_file = new StreamReader(this.pathServerSettings);
-                string fileAttr = ini_file.ReadToEnd();
+                string fileText = ini_file.ReadToEnd();
                 ini_file.Close();
-                string[] split_text = fileAttr.Split('_');
+                string[] split_text = fileText.Split('_');
                 int split_point = 0;
                 foreach (string testo in split_text) // leggo le varie impostazioni dal file di configurazione
                 {
@@ -626,11 +626,11 @@ namespace TaurusQueue
             string outgoing_message;
             foreach (ClassJob objClassJob1 in queue_list)
             {
-               foreach (JobFileData temp in objClassJob1.Files)
+               foreach (JobFileData objFile in objClassJob1.Files)
                {
-                  if (temp.Row == f_FileRow)
+                  if (objFile.Row == f_FileRow)
                   {
-                     objJobFileData1 = temp;
+                     objJobFileData1 = objFile;
                      break;
                   }
                }
@@ -676,9 +676,9 @@ namespace TaurusQueue
                 var dateTime = DateTime.Now;
                 // The time stamp uses the culture-derived pattern that is set in FormQueue_Load.
                 string error_log = "==========================================================================================\r\n" + "LOG TIME: " + dateTime.ToString(this.CURRENT_DATE_AND_HOUR_PATTERN) + "\r\n" + text;
-                StreamWriter f = new StreamWriter(pathLogError, true);
-                f.WriteLine(error_log);
-                f.Close();
+                StreamWriter log_file = new StreamWriter(pathLogError, true);
+                log_file.WriteLine(error_log);
+                log_file.Close();
             }
            catch (Exception e)
             {
