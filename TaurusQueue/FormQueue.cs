@@ -408,11 +408,9 @@ namespace TaurusQueue
         //aggiorna la queue securizzandomi la funzione NON chiamando una funzione presente dentro un thread
         private void UpdateDataGridQueueProcessor(List<ClassJob> ClassJobList)
         {
-            object[] args = new object[1];
-            args[0] = ClassJobList;
             // Marshals the update onto the UI thread, because the grid must not be touched from
             // the worker thread.
-            this.BeginInvoke(new UpdateDataGridQueueDelegate(UpdateDataGridQueueWorker), args);
+            this.BeginInvoke(new UpdateDataGridQueueDelegate(UpdateDataGridQueueWorker), ClassJobList);
         }
 
         //funzione per aggiornare la queue
@@ -662,11 +660,9 @@ namespace TaurusQueue
         //logga eventuali errori
         private void LogErrorProcessor(string text)
         {
-            object[] args = new object[1];
-            args[0] = text;
             // Appends go through the UI thread, so log writes from different threads are
             // serialised there.
-            this.BeginInvoke(new LogErrorDelegate(LogErrorWorker), args);
+            this.BeginInvoke(new LogErrorDelegate(LogErrorWorker), text);
         }
 
         private void LogErrorWorker(string text)
