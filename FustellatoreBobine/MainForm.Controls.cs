@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Globalization;
 using System.IO.Ports;
 using System.Windows.Forms;
-using Module1 = TaurusServer.Module1;
 
 namespace FustellatoreBobine
 {
@@ -185,7 +184,7 @@ namespace FustellatoreBobine
                     return;
                 }
                 f_bw.ReportProgress(0, f_plotter);
-                Module1.Sleep(500);
+                System.Threading.Thread.Sleep(500);
             }
             e.Result = e.Argument;
         }

@@ -10,7 +10,6 @@ using System.Threading;
 using System.Windows.Forms;
 using WW.Cad.Model.Entities;
 using WW.Math;
-using Module1 = TaurusServer.Module1;
 
 namespace FustellatoreBobine
 {
@@ -519,7 +518,7 @@ namespace FustellatoreBobine
             while (true)
             {
                 while (this.status_cut == 2 && !this.CancelCutJob)
-                    Module1.Sleep(100);
+                    System.Threading.Thread.Sleep(100);
                 string motivo = MotivoStop();
                 if (motivo != null)
                 {
@@ -532,7 +531,7 @@ namespace FustellatoreBobine
                     PointF? mark = CercaBlackmark(p.plotter);
                     for (int i = 0; i < 10 && mark == null && !this.CancelCutJob; i++)
                     {
-                        Module1.Sleep(200);
+                        System.Threading.Thread.Sleep(200);
                         mark = CercaBlackmark(p.plotter);
                     }
                     if (mark == null)
@@ -543,7 +542,7 @@ namespace FustellatoreBobine
                     comandi = ComandiLayout(p, mark.Value.X, mark.Value.Y);
                 }
                 port.Write(comandi);
-                Module1.Sleep(this.cut_delay);
+                System.Threading.Thread.Sleep(this.cut_delay);
                 if (!this.SerieDiTagli)
                 {
                     pdf.CutTestEffettuati++;
@@ -585,11 +584,11 @@ namespace FustellatoreBobine
             {
                 do
                 {
-                    Module1.Sleep(200);
+                    System.Threading.Thread.Sleep(200);
                     this.bwCutJob.ReportProgress(0);
                 }
                 while (PlotterAlLavoro());
-                Module1.Sleep(300);
+                System.Threading.Thread.Sleep(300);
             }
             while (PlotterAlLavoro());
         }

@@ -8,7 +8,6 @@ using System.Net;
 using System.Net.Sockets;
 using ClassJob = TaurusServer.FormServer.ClassJob;
 using JobFileData = TaurusServer.FormServer.JobFileData;
-using Module1 = TaurusServer.Module1;
 
 namespace FustellatoreBobine
 {
@@ -153,7 +152,7 @@ namespace FustellatoreBobine
                     this.bwContactServer.ReportProgress(0, SERVER_DISCONNESSO + ": " + ex.GetType().ToString() + "\r\n" + ex.Message);
                 }
             }
-            Module1.Sleep(1000);
+            System.Threading.Thread.Sleep(1000);
         }
 
         private void bwContactServer_ProgressChanged(object sender, ProgressChangedEventArgs e)

@@ -7,7 +7,6 @@ using System.IO.Ports;
 using System.Management;
 using System.Reflection;
 using System.Windows.Forms;
-using Module1 = TaurusServer.Module1;
 
 namespace FustellatoreBobine
 {
@@ -296,7 +295,7 @@ namespace FustellatoreBobine
             f_port.Write(f_comando);
             for (int i = 0; i < 20 && !risposta.Contains("\n"); i++)
             {
-                Module1.Sleep(100);
+                System.Threading.Thread.Sleep(100);
                 risposta += f_port.ReadExisting();
             }
             return risposta.Contains("\n") ? risposta.Substring(0, risposta.IndexOf('\n')).Trim() : "";

@@ -15,7 +15,6 @@ using System.Security.Permissions;
 using System.Drawing.Drawing2D;
 using ClassJob = TaurusServer.FormServer.ClassJob;
 using JobFileData = TaurusServer.FormServer.JobFileData;
-using Module1 = TaurusServer.Module1;
 
 
 namespace FustellatoreBobine
@@ -432,7 +431,7 @@ namespace FustellatoreBobine
             {
                 // The wait before ReadExisting lets more of a message arrive, so fewer lines are
                 // split across two reads.
-                Module1.Sleep(100);
+                System.Threading.Thread.Sleep(100);
                 data = f_serialPort.ReadExisting();
                 // CR and LF both become separators, so CRLF endings produce empty lines that the
                 // length test below skips.

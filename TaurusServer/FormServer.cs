@@ -489,7 +489,7 @@ namespace TaurusServer
 
                     if (flag)
                     {
-                        Module1.Sleep(1500);
+                        System.Threading.Thread.Sleep(1500);
                     }
                     else
                     {
@@ -591,7 +591,7 @@ namespace TaurusServer
 
                 if (flag)
                 {
-                    Module1.Sleep(1500);
+                    System.Threading.Thread.Sleep(1500);
                 }
                 else
                 {
@@ -814,7 +814,7 @@ namespace TaurusServer
                     }
                 }
 
-                Module1.Sleep(1000);
+                System.Threading.Thread.Sleep(1000);
 
                 // The window and the queued log messages go on while the server waits for its address
                 Application.DoEvents();
@@ -872,7 +872,7 @@ namespace TaurusServer
 
                     if (appFlag)
                     {
-                        Module1.Sleep(1500);
+                        System.Threading.Thread.Sleep(1500);
                     }
                     else
                     {
@@ -1089,7 +1089,7 @@ namespace TaurusServer
                                     // connection check from a client
                                     else if (stringa.Contains(CHECK_String))
                                     {
-                                        Module1.Sleep(100);
+                                        System.Threading.Thread.Sleep(100);
                                     }
                                     else if (stringa.Contains(QUEUE_WINDOW_String))
                                     {
@@ -1137,7 +1137,7 @@ namespace TaurusServer
 
                                             if (appFlag_2)
                                             {
-                                                Module1.Sleep(1500);
+                                                System.Threading.Thread.Sleep(1500);
                                             }
                                             else
                                             {
@@ -1713,7 +1713,7 @@ namespace TaurusServer
                                     }
                                 }
 
-                                Module1.Sleep(50);
+                                System.Threading.Thread.Sleep(50);
                             }
                         }
                         catch (Exception exc)
@@ -1757,7 +1757,7 @@ namespace TaurusServer
                 }
             }
             
-            Module1.Sleep(500);
+            System.Threading.Thread.Sleep(500);
         }
 
         //to update the form with the new value of connected client
@@ -1768,7 +1768,7 @@ namespace TaurusServer
 
         private void bwServer_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            Module1.Sleep(50);
+            System.Threading.Thread.Sleep(50);
 
             bwServer.RunWorkerAsync();
         }

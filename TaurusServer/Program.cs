@@ -3,13 +3,8 @@ using System.Windows.Forms;
 
 namespace TaurusServer
 {
-    public static class Module1
+    public static class Program
     {
-        public static void Sleep(int milliseconds)
-        {
-            System.Threading.Thread.Sleep(milliseconds);
-        }
-
         [STAThread]
         public static void Main()
         {
