@@ -914,13 +914,13 @@ namespace TaurusServer
         {
             if (FormServerVisible)
             {
-                var d = new AggiornaTextBoxDelegate(Worker);
+                var d = new AggiornaTextBoxDelegate(AggiornaTextBoxWorker);
 
                 this.BeginInvoke(d, new object[] { text, tb });
             }
         }
 
-        private void Worker(string text, TextBox tb)
+        private void AggiornaTextBoxWorker(string text, TextBox tb)
         {
             tb.AppendText(text + "\r\n");
         }
