@@ -1557,15 +1557,15 @@ namespace TaurusServer
                                                     {
                                                         List<ClassJob> deleteJobsList = new List<ClassJob>();
 
-                                                        bool flagClassJobPresent = false;
+                                                        bool flagClassJobMissing = false;
 
-                                                        flagClassJobPresent = true;
+                                                        flagClassJobMissing = true;
 
                                                         foreach (ClassJob myClassJob in JobsQueueList)
                                                         {
                                                             if (myClassJob.Code == jobString)
                                                             {
-                                                                flagClassJobPresent = false;
+                                                                flagClassJobMissing = false;
 
                                                                 foreach (string fileName in fileStringArray)
                                                                 {
@@ -1598,7 +1598,7 @@ namespace TaurusServer
                                                             }
                                                         }
 
-                                                        if (flagClassJobPresent)
+                                                        if (flagClassJobMissing)
                                                         {
                                                             feedback_send_client = feedback_send_client + " could not find job N:" + jobString;
                                                         }
