@@ -1248,13 +1248,13 @@ namespace TaurusServer
                                                     }
                                                 }
 
-                                                bool flag_1 = false;
+                                                bool fileTrovato = false;
 
                                                 foreach (ClassJob myClassJob in JobsQueueList)
                                                 {
                                                     foreach (JobFileData myInputJobFileData in myClassJob.Files)
                                                     {
-                                                        if ((myInputJobFileData.File == myJobFileData.File) && !flag_1)
+                                                        if ((myInputJobFileData.File == myJobFileData.File) && !fileTrovato)
                                                         {
                                                             if (myJobFileData.Status != "")
                                                             {
@@ -1301,7 +1301,7 @@ namespace TaurusServer
                                                                 myInputJobFileData.FileStartAt = myJobFileData.FileStartAt;
                                                             }
                                                             
-                                                            flag_1 = true;
+                                                            fileTrovato = true;
                                                         }
                                                         else if ((myInputJobFileData.File != myJobFileData.File) && (myInputJobFileData.Status == "cutting"))
                                                         {
