@@ -1348,9 +1348,9 @@ namespace TaurusServer
                                                 string[] stringaDividendo_2 = append_string.Split(separatorChar);
 
                                                 //TEST THE STRING
-                                                bool goodStringForCameraBase = false;
+                                                bool goodAppendString = false;
 
-                                                goodStringForCameraBase = true;
+                                                goodAppendString = true;
 
                                                 List<ClassJob> tempJobsQueueList = null;
 
@@ -1360,44 +1360,44 @@ namespace TaurusServer
                                                     
                                                     if (tempJobsQueueList.Count < 1)
                                                     {
-                                                        goodStringForCameraBase = false;
+                                                        goodAppendString = false;
                                                     }
                                                     else
                                                     {
                                                         foreach (ClassJob tempJob in tempJobsQueueList)
                                                         {
-                                                            goodStringForCameraBase = (goodStringForCameraBase) && (tempJob.Code.Length >= 1);
+                                                            goodAppendString = (goodAppendString) && (tempJob.Code.Length >= 1);
 
-                                                            goodStringForCameraBase = (goodStringForCameraBase) && (tempJob.Customer.Length >= 1);
+                                                            goodAppendString = (goodAppendString) && (tempJob.Customer.Length >= 1);
 
-                                                            if (!goodStringForCameraBase) { break; }
+                                                            if (!goodAppendString) { break; }
 
-                                                            goodStringForCameraBase = (goodStringForCameraBase) && (tempJob.Files.Count >= 1);
+                                                            goodAppendString = (goodAppendString) && (tempJob.Files.Count >= 1);
 
                                                             foreach (JobFileData tempFile in tempJob.Files)
                                                             {
-                                                                goodStringForCameraBase = (goodStringForCameraBase) && (tempFile.File.Length >= 1);
+                                                                goodAppendString = (goodAppendString) && (tempFile.File.Length >= 1);
 
-                                                                goodStringForCameraBase = (goodStringForCameraBase) && (tempFile.Material.Length >= 1);
+                                                                goodAppendString = (goodAppendString) && (tempFile.Material.Length >= 1);
 
-                                                                goodStringForCameraBase = (goodStringForCameraBase) && ((tempFile.LayoutsToDo.Length >= 1) && (tempFile.LayoutsToDo != "0"));
+                                                                goodAppendString = (goodAppendString) && ((tempFile.LayoutsToDo.Length >= 1) && (tempFile.LayoutsToDo != "0"));
 
                                                                 if (tempFile.LayoutsToDo != "u")
                                                                 {
                                                                     Convert.ToInt32(tempFile.LayoutsToDo);
                                                                 }
 
-                                                                if (!goodStringForCameraBase) { break; }
+                                                                if (!goodAppendString) { break; }
                                                             }
                                                         }
                                                     }
                                                 }
                                                 catch (Exception)
                                                 {
-                                                    goodStringForCameraBase = false;
+                                                    goodAppendString = false;
                                                 }
 
-                                                if (goodStringForCameraBase)
+                                                if (goodAppendString)
                                                 {
                                                     foreach (ClassJob tempJob in tempJobsQueueList)
                                                     {
