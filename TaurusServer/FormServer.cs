@@ -464,7 +464,7 @@ namespace TaurusServer
             // Saves which jobs are done
             if (whole_reportString.Length > 0)
             {
-                bool flag = false;
+                bool fileError = false;
                 string dirError = "";
 
                 for (int fileAttemps = 0; fileAttemps<3; fileAttemps++)
@@ -477,29 +477,29 @@ namespace TaurusServer
                         
                         streamWriter.Close();
 
-                        flag = false;
+                        fileError = false;
 
                         break;
                     }
                     catch (Exception exc)
                     {
-                        flag = true;
+                        fileError = true;
                         dirError = "Updating jobs queue file error: " + exc.GetType() + "\r\n" + exc.Message;
                     }
 
-                    if (flag)
+                    if (fileError)
                     {
                         System.Threading.Thread.Sleep(1500);
                     }
                     else
                     {
-                        flag = false;
+                        fileError = false;
 
                         break;
                     }
                 }
 
-                if (flag)
+                if (fileError)
                 {
                     LogErrorProcessor(dirError);
 
@@ -566,7 +566,7 @@ namespace TaurusServer
 
             string queueString = ReturnJobsQueueString(JobsQueueList, false);
 
-            bool flag = false;
+            bool fileError = false;
             string dirError = "";
 
             for (int fileAttemps = 0; fileAttemps < 3; fileAttemps++)
@@ -579,29 +579,29 @@ namespace TaurusServer
 
                     streamWriter.Close();
 
-                    flag = false;
+                    fileError = false;
 
                     break;
                 }
                 catch (Exception exc)
                 {
-                    flag = true;
+                    fileError = true;
                     dirError = "Updating jobs queue file error: " + exc.GetType() + "\r\n" + exc.Message;
                 }
 
-                if (flag)
+                if (fileError)
                 {
                     System.Threading.Thread.Sleep(1500);
                 }
                 else
                 {
-                    flag = false;
+                    fileError = false;
 
                     break;
                 }
             }
 
-            if (flag)
+            if (fileError)
             {
                 LogErrorProcessor(dirError);
 
@@ -839,13 +839,13 @@ namespace TaurusServer
             // Reads is the jobs queue is empty
             if (File.Exists(pathJobsQueue))
             {
-                bool flag = false;
+                bool fileError = false;
                 string dirError = "";
                 string temp_readAllText = "";
 
                 for (int fileAttemps = 0; fileAttemps < 3; fileAttemps++)
                 {
-                    bool appFlag = false;
+                    bool ioError = false;
 
                     try
                     {
@@ -855,33 +855,33 @@ namespace TaurusServer
 
                         streamReader.Close();
 
-                        flag = false;
+                        fileError = false;
 
                         break;
                     }
                     catch (FileNotFoundException)
                     {
-                        flag = true;
+                        fileError = true;
                     }
                     catch (IOException exc)
                     {
-                        flag = true;
-                        appFlag = true;
+                        fileError = true;
+                        ioError = true;
                         dirError = "Reading jobs queue file error: " + exc.GetType() + "\r\n" + exc.Message;
                     }
 
-                    if (appFlag)
+                    if (ioError)
                     {
                         System.Threading.Thread.Sleep(1500);
                     }
                     else
                     {
-                        appFlag = false;
+                        ioError = false;
                         break;
                     }
                 }
 
-                if (!flag)
+                if (!fileError)
                 {
                     if (temp_readAllText.Length > 0)
                     {
@@ -1105,13 +1105,13 @@ namespace TaurusServer
                                         AggiornaTextBoxProcessor(stringa, tbTaurusStatus);
 
                                         bool fileDaTesteMancanti = false;
-                                        bool appFlag_2 = false;
+                                        bool ioError = false;
                                         string dirError = "";
                                         string jobs_queue_data = "";
                                             
                                         for (int fileAttemps = 0; fileAttemps < 3; fileAttemps++)
                                         {
-                                            appFlag_2 = false;
+                                            ioError = false;
                                             try
                                             {
                                                 StreamReader streamReader_2 = new StreamReader(pathJobsQueue);
@@ -1130,18 +1130,18 @@ namespace TaurusServer
                                             {
                                                 fileDaTesteMancanti = true;
 
-                                                appFlag_2 = true;
+                                                ioError = true;
 
                                                 dirError = "Reading jobs queue file error: " + exc.GetType() + "\r\n" + exc.Message;
                                             }
 
-                                            if (appFlag_2)
+                                            if (ioError)
                                             {
                                                 System.Threading.Thread.Sleep(1500);
                                             }
                                             else
                                             {
-                                                appFlag_2 = false;
+                                                ioError = false;
                                                 break;
                                             }
                                         }
@@ -1312,7 +1312,7 @@ namespace TaurusServer
                                             }
                                         }
 
-                                        if (appFlag_2)
+                                        if (ioError)
                                         {
                                             LogErrorProcessor(dirError);
                                         }
