@@ -907,7 +907,7 @@ namespace TaurusServer
             }
         }
 
-        // AUDDESS TEXT ON THE FORM FROM ANOTHER THREAD (bw thread)
+        // ADDS TEXT ON THE FORM FROM ANOTHER THREAD (bw thread)
         private delegate void AggiornaTextBoxDelegate(string text, TextBox tb);
 
         private void AggiornaTextBoxProcessor(string text, TextBox tb)
@@ -924,7 +924,7 @@ namespace TaurusServer
         {
             tb.AppendText(text + "\r\n");
         }
-        // END AUDDESS TEXT ON THE FORM FROM ANOTHER THREAD (bw thread)
+        // END ADDS TEXT ON THE FORM FROM ANOTHER THREAD (bw thread)
 
         // SAVE THREAD LOG FILE
         private delegate void LogErrorDelegate(string text);
@@ -1741,7 +1741,7 @@ namespace TaurusServer
 
             SendJobCompletedReport();
             
-            // Sends to the queue the jobsz
+            // Sends to the queue the jobs
             if (queueSocket != null)
             {
                 SendJobsToQueueForm();
