@@ -769,12 +769,8 @@ namespace TaurusServer
                     }
                     else
                     {
-                        string hostName = "";
-
                         foreach (IPAddress p_ipAddress in ipHostInfo.AddressList)
                         {
-                            hostName = p_ipAddress.ToString();
-
                             ipAddress = p_ipAddress;
 
                             break;
