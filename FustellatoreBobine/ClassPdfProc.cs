@@ -152,7 +152,7 @@ public class ClassPdfProc
                             // The entity is cloned into a throwaway model, so nothing done to it
                             // here changes the model that was read.
                             DxfModel tmpMDL = new DxfModel();
-                            CloneContext cctx = new CloneContext(fig.Model, tmpMDL, ReferenceResolutionType.AddOrUpdateNamedEntities);
+                            CloneContext cctx = new CloneContext(fig.Model, tmpMDL, ReferenceResolutionType.CloneMissing);
                             DxfLine dl = (DxfLine)fig.Clone(cctx);
                             DxfPolyline2D dpl = new DxfPolyline2D();
                             dpl.Layer = dl.Layer;
@@ -175,7 +175,7 @@ public class ClassPdfProc
                         else if (fig.EntityType == "LWPOLYLINE")
                         {
                             DxfModel tmpMDL = new DxfModel();
-                            CloneContext cctx = new CloneContext(fig.Model, tmpMDL, ReferenceResolutionType.AddOrUpdateNamedEntities);
+                            CloneContext cctx = new CloneContext(fig.Model, tmpMDL, ReferenceResolutionType.CloneMissing);
                             DxfLwPolyline dlpl = (DxfLwPolyline)fig.Clone(cctx);
 
                             // A closed polyline repeats its first vertex at the end, so the path
@@ -210,7 +210,7 @@ public class ClassPdfProc
                         {
                             DxfPolyline2D dlpl = new DxfPolyline2D();
                             DxfModel tmpMDL = new DxfModel();
-                            CloneContext cctx = new CloneContext(fig.Model, tmpMDL, ReferenceResolutionType.AddOrUpdateNamedEntities);
+                            CloneContext cctx = new CloneContext(fig.Model, tmpMDL, ReferenceResolutionType.CloneMissing);
                             dlpl = (DxfPolyline2D)fig.Clone(cctx);
 
                             if (dlpl.Closed)
@@ -296,7 +296,7 @@ public class ClassPdfProc
                 if (fig.EntityType == "HATCH" && fig.Visible)
                 {
                     DxfModel tmpMdl = new DxfModel();
-                    CloneContext cctx = new CloneContext(fig.Model, tmpMdl, ReferenceResolutionType.AddOrUpdateNamedEntities);
+                    CloneContext cctx = new CloneContext(fig.Model, tmpMdl, ReferenceResolutionType.CloneMissing);
                     DxfHatch dh = (DxfHatch)fig.Clone(cctx);
 
                     foreach (DxfHatch.BoundaryPath bPath in dh.BoundaryPaths)

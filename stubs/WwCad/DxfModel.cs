@@ -12,7 +12,7 @@ namespace WW.Cad.Model
         public List<DxfEntity> Entities = new List<DxfEntity>();
     }
 
-    public enum ReferenceResolutionType { AddOrUpdateNamedEntities }
+    public enum ReferenceResolutionType { CloneMissing }
 
     public class CloneContext
     {
