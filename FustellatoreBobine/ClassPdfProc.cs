@@ -68,10 +68,10 @@ public class ClassPdfProc
 
     public ClassPdfProc()
     {
-        this.pbPreview = (null);
-        this.imgPreview = (null);
-        this.apertura_pdf_interface = (false);
-        this.apertura_pdf_in_corso = (false);
+        this.pbPreview = null;
+        this.imgPreview = null;
+        this.apertura_pdf_interface = false;
+        this.apertura_pdf_in_corso = false;
 
         string empty = "";
         this.nome_senza_percorso = empty;
@@ -80,12 +80,12 @@ public class ClassPdfProc
         this.comandoString = string.Empty;
         
         this.numero_figure = 0;
-        this.txt_step_val = (0);
-        this.maj_x = (int)0;
-        this.maj_y = (int)0;
-        this.min_x = (int)0;
-        this.min_y = (int)0;
-        this.step = (int)0;
+        this.txt_step_val = 0;
+        this.maj_x = 0;
+        this.maj_y = 0;
+        this.min_x = 0;
+        this.min_y = 0;
+        this.step = 0;
 
         this.grafica_punto_piu_dx = 0;
         this.grafica_punto_piu_sx = 100000000;
@@ -101,13 +101,13 @@ public class ClassPdfProc
         this.rapporto_lunghezza_larghezza = 0d;
         this.coeff_larghezza_misurata = 1;
 
-        this.rev_advancement_x = (int)0;
+        this.rev_advancement_x = 0;
 
         this.TagliEffettuati = 0;
         this.TagliDaEffettuare = 0;
         this.CutTestEffettuati = 0;
 
-        this.date_time_start = (string)"";
+        this.date_time_start = "";
         this.time_start = 0;
         this.time_start_pause = 0;
         this.time_pause = 0;
