@@ -122,7 +122,7 @@ public class ClassPdfProc
     /// figures. All line types become DxfPolyline2D so the later steps only deal with polylines and
     /// circles. Other entity types and hidden entities are dropped.
     /// </summary>
-    public List<DxfEntity> GetFigures(string f_dxf_path) //** OK **
+    public List<DxfEntity> GetFigures(string f_dxf_path)
     {
         List<DxfEntity> figures_list;
         {
@@ -580,7 +580,7 @@ public class ClassPdfProc
         return rtrn;
     }
 
-    public double GetWidthXPoint(bool f_find_far, DxfEntity f_figure) //** OK **
+    public double GetWidthXPoint(bool f_find_far, DxfEntity f_figure)
     {
         List<DxfEntity> _entitiesGroup = new List<DxfEntity>();
         _entitiesGroup.Add(f_figure);
@@ -633,7 +633,7 @@ public class ClassPdfProc
         return rtrn;
     }
 
-    public double GetHeightYPoint(bool f_find_far, DxfEntity f_figure) //** OK **
+    public double GetHeightYPoint(bool f_find_far, DxfEntity f_figure)
     {
         List<DxfEntity> _entitiesGroup = new List<DxfEntity>();
         _entitiesGroup.Add(f_figure);
