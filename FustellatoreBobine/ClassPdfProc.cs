@@ -156,8 +156,7 @@ public class ClassPdfProc
                             DxfLine dl = (DxfLine)fig.Clone(cctx);
                             DxfPolyline2D dpl = new DxfPolyline2D();
                             dpl.Layer = dl.Layer;
-                            EntityColor c_line = dl.Color;
-                            dpl.Color = c_line;
+                            dpl.Color = dl.Color;
 
                             // A single LINE becomes a two-vertex polyline, so
                             // ConnectEntityToFigures can chain it onto a neighbour that shares an
@@ -188,8 +187,7 @@ public class ClassPdfProc
 
                             DxfPolyline2D dpl = new DxfPolyline2D();
                             dpl.Layer = dlpl.Layer;
-                            EntityColor c_line = dlpl.Color;
-                            dpl.Color = c_line;
+                            dpl.Color = dlpl.Color;
 
                             DxfLwPolyline.Vertex prev = null;
                             foreach (DxfLwPolyline.Vertex v in dlpl.Vertices)
@@ -220,8 +218,7 @@ public class ClassPdfProc
 
                             DxfPolyline2D dpl = new DxfPolyline2D();
                             dpl.Layer = dlpl.Layer;
-                            EntityColor c_line = dlpl.Color;
-                            dpl.Color = c_line;
+                            dpl.Color = dlpl.Color;
 
                             using (IEnumerator<DxfVertex2D> v = dlpl.Vertices.GetEnumerator())
                             {
@@ -515,7 +512,7 @@ public class ClassPdfProc
                         _entitiesGroup3.Add(item3);
                         // Figures whose leftmost X is past mid_x are listed for plotter 0, all
                         // others for plotter 1. count is the figure's position in sortedFigures.
-                        if (this.GetWidthXPoint(false, _entitiesGroup3) > (double)mid_x)
+                        if (this.GetWidthXPoint(false, _entitiesGroup3) > mid_x)
                         {
                             this.plotters_blank_fig_indexes[0].Add(count);
                         }
@@ -679,8 +676,7 @@ public class ClassPdfProc
                     {
                         DxfPolyline2D fullReversedDp = new DxfPolyline2D();
                         fullReversedDp.Layer = dp.Layer;
-                        EntityColor c_line = dp.Color;
-                        fullReversedDp.Color = c_line;
+                        fullReversedDp.Color = dp.Color;
                         // The reversed copy keeps the rotated start as its last vertex.
                         for (int i = dp.Vertices.Count - 1; i >= 0; i -= 1) { fullReversedDp.Vertices.Add(dp.Vertices[i]); }
 
@@ -708,8 +704,7 @@ public class ClassPdfProc
     {
         DxfPolyline2D rtrn = new DxfPolyline2D();
         rtrn.Layer = f_figure.Layer;
-        EntityColor c_line = f_figure.Color;
-        rtrn.Color = c_line;
+        rtrn.Color = f_figure.Color;
 
         int fig_count = f_figure.Vertices.IndexOf(f_new_origin);
         int wrap_at = f_figure.Vertices.Count - 1;
@@ -917,7 +912,7 @@ public class ClassPdfProc
         // a ratio of 2.0. With a measured width of 1010, coeff_larghezza_misurata is then
         // (int)2020.0 = 2020.
         double rapporto = (double)lunghezza / larghezza; //Rapporto lunghezza/larghezza = lunghezza / larghezza
-        this.rapporto_lunghezza_larghezza = (double)rapporto;
+        this.rapporto_lunghezza_larghezza = rapporto;
 
         this.coeff_larghezza_misurata = (int)(this.grafica_larghezza_misurata * rapporto);
 
