@@ -312,8 +312,7 @@ public class ClassPdfProc
                                 if (i == 3) { v2 = bPath.PolylineData.Vertices[0]; }
                                 else { v2 = bPath.PolylineData.Vertices[i + 1]; }
 
-                                double dist = 0;
-                                dist = Math.Sqrt(Math.Pow(v2.X - v1.X, 2) + Math.Pow(v2.Y - v1.Y, 2));
+                                double dist = Math.Sqrt(Math.Pow(v2.X - v1.X, 2) + Math.Pow(v2.Y - v1.Y, 2));
                                 // One side longer than 6 rejects the boundary.
                                 if (dist > 6) { isTrgl = false; }
 
@@ -978,10 +977,10 @@ public class ClassPdfProc
 
                     // a: both start at the same point. b: f_poly ends where dpl starts. c: dpl
                     // ends where f_poly starts. d: both end at the same point.
-                    bool a = (dpl.Vertices[0].X == v1.X && dpl.Vertices[0].Y == v1.Y) ? true : false;
-                    bool b = (dpl.Vertices[0].X == v2.X && dpl.Vertices[0].Y == v2.Y) ? true : false;
-                    bool c = (dpl.Vertices[dpl.Vertices.Count - 1].X == v1.X && dpl.Vertices[dpl.Vertices.Count - 1].Y == v1.Y) ? true : false;
-                    bool d = (dpl.Vertices[dpl.Vertices.Count - 1].X == v2.X && dpl.Vertices[dpl.Vertices.Count - 1].Y == v2.Y) ? true : false;
+                    bool a = dpl.Vertices[0].X == v1.X && dpl.Vertices[0].Y == v1.Y;
+                    bool b = dpl.Vertices[0].X == v2.X && dpl.Vertices[0].Y == v2.Y;
+                    bool c = dpl.Vertices[dpl.Vertices.Count - 1].X == v1.X && dpl.Vertices[dpl.Vertices.Count - 1].Y == v1.Y;
+                    bool d = dpl.Vertices[dpl.Vertices.Count - 1].X == v2.X && dpl.Vertices[dpl.Vertices.Count - 1].Y == v2.Y;
 
                     if (a)
                     {
