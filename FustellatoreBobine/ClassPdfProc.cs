@@ -206,10 +206,9 @@ public class ClassPdfProc
                         }
                         else if (fig.EntityType == "POLYLINE")
                         {
-                            DxfPolyline2D dlpl = new DxfPolyline2D();
                             DxfModel tmpMDL = new DxfModel();
                             CloneContext cctx = new CloneContext(fig.Model, tmpMDL, ReferenceResolutionType.CloneMissing);
-                            dlpl = (DxfPolyline2D)fig.Clone(cctx);
+                            DxfPolyline2D dlpl = (DxfPolyline2D)fig.Clone(cctx);
 
                             if (dlpl.Closed)
                             {
@@ -949,8 +948,7 @@ public class ClassPdfProc
 
         if (f_end_point.X != f_start_point.X)
         {
-            double slope = f_end_point.Y - f_start_point.Y;
-            return slope / (f_end_point.X - f_start_point.X);
+            return (f_end_point.Y - f_start_point.Y) / (f_end_point.X - f_start_point.X);
         }
         return Double.MaxValue;
     }
