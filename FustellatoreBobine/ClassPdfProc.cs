@@ -452,27 +452,27 @@ public class ClassPdfProc
             {
                 while (enumerator.MoveNext())
                 {
-                    List<DxfEntity> group2 = enumerator.Current;
+                    List<DxfEntity> group = enumerator.Current;
                     count = 0;
 
                     //***DEBUG***
-                    Debug.WriteLine("group2.Count = " + group2.Count);
+                    Debug.WriteLine("group.Count = " + group.Count);
                     //***********
 
-                    if (0 < group2.Count - 1)
+                    if (0 < group.Count - 1)
                     {
                         //***DEBUG***
-                        Debug.WriteLine("GetSortedFigures - debug inside IF | group2.Count - 1 = " + (group2.Count - 1));
+                        Debug.WriteLine("GetSortedFigures - debug inside IF | group.Count - 1 = " + (group.Count - 1));
                         //***********
 
                         do
                         {
                             List<DxfEntity> _entitiesGroup = new List<DxfEntity>();
-                            _entitiesGroup.Add(group2[count]);
+                            _entitiesGroup.Add(group[count]);
                             double width1 = this.GetWidthXPoint(true, _entitiesGroup);
 
                             List<DxfEntity> _entitiesGroup2 = new List<DxfEntity>();
-                            _entitiesGroup2.Add(group2[count + 1]);
+                            _entitiesGroup2.Add(group[count + 1]);
                             double width2 = this.GetWidthXPoint(true, _entitiesGroup2);
 
                             // Same restart-on-swap sort inside a row, keyed on each figure's
@@ -480,14 +480,14 @@ public class ClassPdfProc
                             // reads right to left.
                             if (width1 < width2 && !f_reversed || width1 > width2 && f_reversed)
                             {
-                                DxfEntity pivot = group2[count + 1];
-                                group2[count + 1] = group2[count];
-                                group2[count] = pivot;
+                                DxfEntity pivot = group[count + 1];
+                                group[count + 1] = group[count];
+                                group[count] = pivot;
                                 count = -1;
                             }
                             count++;
 
-                        } while (count < group2.Count - 1);
+                        } while (count < group.Count - 1);
                     }
 
                 }
@@ -499,15 +499,15 @@ public class ClassPdfProc
             // is compared with each figure's leftmost X.
             int mid_x = (this.maj_x - this.min_x) / 2;
 
-            foreach (List<DxfEntity> item2 in y_sorted_groups)
+            foreach (List<DxfEntity> group in y_sorted_groups)
             {
-                foreach (DxfEntity item3 in item2)
+                foreach (DxfEntity item in group)
                 {
-                    sortedFigures.Add(item3);
+                    sortedFigures.Add(item);
                     if (f_split_plotters)
                     {
                         List<DxfEntity> _entitiesGroup3 = new List<DxfEntity>();
-                        _entitiesGroup3.Add(item3);
+                        _entitiesGroup3.Add(item);
                         // Figures whose leftmost X is past mid_x are listed for plotter 0, all
                         // others for plotter 1. count is the figure's position in sortedFigures.
                         if (this.GetWidthXPoint(false, _entitiesGroup3) > mid_x)
