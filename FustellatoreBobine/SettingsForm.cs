@@ -2521,12 +2521,12 @@ namespace FustellatoreBobine
             // checked and that head's PlotterSettings instance is in selected_plotters_settings.
             // Contains compares by reference, so the list must hold these very instances, not
             // copies. With an empty list all four boxes stay disabled whatever the check box says.
-            tbCorrectionX1.Enabled = ((cbEnableDistortionFixer.Checked) && (selected_plotters_settings.Contains(primary_plotter_settings))) ? true : false;
-            tbCorrectionY1.Enabled = ((cbEnableDistortionFixer.Checked) && (selected_plotters_settings.Contains(primary_plotter_settings))) ? true : false;
+            tbCorrectionX1.Enabled = cbEnableDistortionFixer.Checked && selected_plotters_settings.Contains(primary_plotter_settings);
+            tbCorrectionY1.Enabled = cbEnableDistortionFixer.Checked && selected_plotters_settings.Contains(primary_plotter_settings);
             // Same rule for the second head's boxes, keyed on secondary_plotter_settings. Both
             // heads can be editable at once when both instances are in the list.
-            tbCorrectionX2.Enabled = ((cbEnableDistortionFixer.Checked) && (selected_plotters_settings.Contains(secondary_plotter_settings))) ? true : false;
-            tbCorrectionY2.Enabled = ((cbEnableDistortionFixer.Checked) && (selected_plotters_settings.Contains(secondary_plotter_settings))) ? true : false;
+            tbCorrectionX2.Enabled = cbEnableDistortionFixer.Checked && selected_plotters_settings.Contains(secondary_plotter_settings);
+            tbCorrectionY2.Enabled = cbEnableDistortionFixer.Checked && selected_plotters_settings.Contains(secondary_plotter_settings);
         }
         /// <summary>
         /// Abilita tb dell'overcut in scrittura.
