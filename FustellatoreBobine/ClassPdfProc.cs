@@ -73,9 +73,8 @@ public class ClassPdfProc
         this.apertura_pdf_interface = false;
         this.apertura_pdf_in_corso = false;
 
-        string empty = "";
-        this.nome_senza_percorso = empty;
-        this.safe_name_no_extention = empty;
+        this.nome_senza_percorso = "";
+        this.safe_name_no_extention = "";
 
         this.comandoString = string.Empty;
         
