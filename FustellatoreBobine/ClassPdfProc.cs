@@ -826,13 +826,13 @@ public class ClassPdfProc
 
             rtrn.X = f_start_point.X;
             rtrn.Y = f_start_point.Y;
-            double dist2dy = Math.Pow(rtrn.X - f_start_point.X, 2.0);
+            double dist2dx_start = Math.Pow(rtrn.X - f_start_point.X, 2.0);
 
             // Otherwise the point walks along the line, moving Y by 0.1 per step until it is at
             // least the requested distance from the start. The result is only accurate to about
             // one step, and long distances take many steps. X is computed from the Y of the
             // previous step.
-            if (Math.Sqrt(Math.Pow(rtrn.Y - f_start_point.Y, 2.0) + dist2dy) < f_dist_from_start)
+            if (Math.Sqrt(Math.Pow(rtrn.Y - f_start_point.Y, 2.0) + dist2dx_start) < f_dist_from_start)
             {
                 double dist2dx;
                 do
