@@ -351,7 +351,7 @@ namespace FustellatoreBobine
             if (this.clientSocket != null)
                 this.clientSocket.Close();
             FermaServer();
-            bel();
+            DisposeComponents();
         }
 
         /// <summary>

@@ -172,7 +172,7 @@ namespace FustellatoreBobine {
 		private System.ComponentModel.BackgroundWorker bwCam;
 		/// <summary>
 		/// Designer container for non-visual components. Disposing it releases what was added to
-		/// it, so it must stay assigned until bel runs.
+		/// it, so it must stay assigned until DisposeComponents runs.
 		/// </summary>
 		private System.ComponentModel.IContainer components;
 					
@@ -442,7 +442,7 @@ namespace FustellatoreBobine {
         /// Disposes the designer container once. The null check covers the case where no non-visual
         /// component was ever added and the designer never created the container.
         /// </summary>
-        private void bel() {
+        private void DisposeComponents() {
             if (components != null) {
                 components.Dispose();
             }
