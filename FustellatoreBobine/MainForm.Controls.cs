@@ -32,7 +32,7 @@ namespace FustellatoreBobine
 
         private void btnOffsetXPlus_Click(object sender, EventArgs e) { CambiaOffset(true, 0.1); }
         private void btnOffsetXMinus_Click(object sender, EventArgs e) { CambiaOffset(true, -0.1); }
-        private void btnOffsetY_Click(object sender, EventArgs e) { CambiaOffset(false, 0.1); }
+        private void btnOffsetYPlus_Click(object sender, EventArgs e) { CambiaOffset(false, 0.1); }
         private void btnOffsetYMinus_Click(object sender, EventArgs e) { CambiaOffset(false, -0.1); }
 
         /// <summary>

@@ -534,7 +534,7 @@ namespace FustellatoreBobine
 			this.btnOffsetYPlus.TabIndex = 9;
 			this.btnOffsetYPlus.UseVisualStyleBackColor = true;
 			this.btnOffsetYPlus.EnabledChanged += new global::System.EventHandler(this.btnOffsetYPlus_EnabledChanged);
-			this.btnOffsetYPlus.Click += new global::System.EventHandler(this.btnOffsetY_Click);
+			this.btnOffsetYPlus.Click += new global::System.EventHandler(this.btnOffsetYPlus_Click);
 			this.lblUnitOffX.AutoSize = true;
 			this.tabTopLeft.SetColumnSpan(this.lblUnitOffX, 2);
 			this.lblUnitOffX.Dock = global::System.Windows.Forms.DockStyle.Fill;

@@ -84,7 +84,7 @@ namespace Tests
             form.numeri_decimali_con_virgola = true;
             Get<TextBox>("tbOffsetX1").Text = "0,15";
             Call("btnOffsetXMinus_Click");
-            Call("btnOffsetY_Click");
+            Call("btnOffsetYPlus_Click");
             Assert.Equal("0,05", Get<TextBox>("tbOffsetX1").Text);
             Assert.Equal("0,1", Get<TextBox>("tbOffsetY1").Text);
         }
@@ -129,7 +129,7 @@ namespace Tests
         public void SelectionKeepsOnePlotterAtLeastAndOffsetsGoToTheShownOne()
         {
             Start(true);
-            Call("btnOffsetY_Click");                                   // both selected: the secondary is shown
+            Call("btnOffsetYPlus_Click");                                   // both selected: the secondary is shown
             Assert.Equal("0.1", Get<TextBox>("tbOffsetY2").Text);
             Assert.Equal("0", Get<TextBox>("tbOffsetY1").Text);
             Get<CheckBox>("cbSecondaryPlotter").Checked = false;
