@@ -129,7 +129,7 @@ namespace Tests
         public void SelectionKeepsOnePlotterAtLeastAndOffsetsGoToTheShownOne()
         {
             Start(true);
-            Call("btnOffsetYPlus_Click");                                   // both selected: the secondary is shown
+            Call("btnOffsetYPlus_Click");                               // both selected: the secondary is shown
             Assert.Equal("0.1", Get<TextBox>("tbOffsetY2").Text);
             Assert.Equal("0", Get<TextBox>("tbOffsetY1").Text);
             Get<CheckBox>("cbSecondaryPlotter").Checked = false;
