@@ -292,7 +292,7 @@ namespace FustellatoreBobine
 			this.howToCreateCuttingFileInIllustratorToolStripMenuItem.Size = new global::System.Drawing.Size(358, 22);
 			this.howToCreateCuttingFileInIllustratorToolStripMenuItem.Text = "How to create cutting file in illustrator";
 			this.howToCreateCuttingFileInIllustratorToolStripMenuItem.Visible = false;
-			this.howToCreateCuttingFileInIllustratorToolStripMenuItem.Click += new global::System.EventHandler(this.howToolStripMenuItem_Click);
+			this.howToCreateCuttingFileInIllustratorToolStripMenuItem.Click += new global::System.EventHandler(this.howToCreateCuttingFileInIllustratorToolStripMenuItem_Click);
 			this.howToLoadTheMaterialToolStripMenuItem.Name = "howToLoadTheMaterialToolStripMenuItem";
 			this.howToLoadTheMaterialToolStripMenuItem.Size = new global::System.Drawing.Size(358, 22);
 			this.howToLoadTheMaterialToolStripMenuItem.Text = "How to load the material";

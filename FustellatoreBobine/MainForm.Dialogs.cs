@@ -248,7 +248,7 @@ namespace FustellatoreBobine
             ApriManuale(this.userManualToolStripMenuItem);
         }
 
-        private void howToolStripMenuItem_Click(object sender, EventArgs e)
+        private void howToCreateCuttingFileInIllustratorToolStripMenuItem_Click(object sender, EventArgs e)
         {
             ApriManuale(this.howToCreateCuttingFileInIllustratorToolStripMenuItem);
         }
