@@ -227,7 +227,6 @@ namespace FustellatoreBobine
         // ================== SET STATUS QUEUE METHOD ======================================  //
         public void SetJobsStatus(List<ClassJob> InputList)
         {
-            JobFileData fileData;
             int StartAtCount;
             int CompletedCount;
             string SetfileStatus;
@@ -243,10 +242,8 @@ namespace FustellatoreBobine
                 SetfileStartAt = "";
                 CompletedCount = 0;
 
-                foreach (JobFileData currJobFileData in currClassJob.Files)
+                foreach (JobFileData fileData in currClassJob.Files)
                 {
-                    fileData = currJobFileData;
-
                     try
                     {
                         // A LayoutsToDo value containing "u" skips the completion check, so such a
