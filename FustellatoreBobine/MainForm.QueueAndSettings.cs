@@ -232,8 +232,8 @@ namespace FustellatoreBobine
             string SetfileStatus;
             string SetfileStartAt;
             string LogText;
-            int ln_int;
-            int lt_int;
+            int layoutsDone;
+            int layoutsToDo;
 
             foreach (ClassJob currClassJob in InputList)
             {
@@ -250,18 +250,16 @@ namespace FustellatoreBobine
                         // file is never marked completed here.
                         if (!fileData.LayoutsToDo.Contains("u"))
                         {
-                            ln_int = 0;
                             // Convert.ToInt32 returns 0 for null but throws on an empty or
                             // non-numeric string. That case is caught below and reported once per
                             // file with a message box.
-                            ln_int = Convert.ToInt32(fileData.LayoutsDone);
-                            lt_int = 0;
-                            lt_int = Convert.ToInt32(fileData.LayoutsToDo);
+                            layoutsDone = Convert.ToInt32(fileData.LayoutsDone);
+                            layoutsToDo = Convert.ToInt32(fileData.LayoutsToDo);
 
                             // A file counts as completed once the layouts done reach or pass the
                             // layouts to do. For example, LD 5 and LTD 5 make it completed, and
                             // LTD 0 always does.
-                            if (ln_int >= lt_int)
+                            if (layoutsDone >= layoutsToDo)
                             {
                                 CompletedCount += 1;
                                 fileData.Status = "completed";
