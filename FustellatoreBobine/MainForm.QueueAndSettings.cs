@@ -460,8 +460,8 @@ namespace FustellatoreBobine
                     // LastIndexOf returns -1 when a string is absent, so whichever of stop and
                     // start comes last in this read decides the printer state. When neither is
                     // present, both flags are false.
-                    bool isPrinterStop = (data.LastIndexOf(printer_stop_string) > data.LastIndexOf(printer_start_string)) ? true : false;
-                    bool isPrinterStart = (data.LastIndexOf(printer_start_string) > data.LastIndexOf(printer_stop_string)) ? true : false;
+                    bool isPrinterStop = data.LastIndexOf(printer_stop_string) > data.LastIndexOf(printer_start_string);
+                    bool isPrinterStart = data.LastIndexOf(printer_start_string) > data.LastIndexOf(printer_stop_string);
                     if (data.Contains(printer_stop_string) && isPrinterStop)
                     {
                         this.printer_issues = true;
