@@ -353,7 +353,6 @@ namespace FustellatoreBobine
                 {
                     currPlotter = this.secondaryPlotter;
                 }
-                fontColor = new Color();
                 // Color.Empty means no preview colour, which gives default text in regular style.
                 // Any preview colour is shown in bold.
                 if (currPlotter.cam.preview_color == Color.Empty)
@@ -527,9 +526,7 @@ namespace FustellatoreBobine
                 {
                     using (StreamReader sr = new StreamReader(path_AdvancedSettings))
                     {
-                        fileContents = "";
                         fileContents = sr.ReadToEnd();
-                        tmpStringSplit = null;
                         // Each setting begins with '_', so splitting on it gives one piece per
                         // setting. Only the key text is checked, and the values are not read here.
                         tmpStringSplit = fileContents.Split('_');
@@ -614,17 +611,15 @@ namespace FustellatoreBobine
 
                     if (!settings_DATA_PATH)
                     {
-                        string writeData = "";
                         // Spaces in the path are stored as '%', so the value is a single token on
                         // the line.
-                        writeData = "_DATA PATH: " + path_HOME_DATA.Replace(" ", "%");
+                        string writeData = "_DATA PATH: " + path_HOME_DATA.Replace(" ", "%");
                         sw_1.WriteLine(writeData);
                     }
 
                     if (!settings_REPORT_PATH)
                     {
-                        string writeData = "";
-                        writeData = "_REPORT PATH: " + path_HOME_REPORT.Replace(" ", "%");
+                        string writeData = "_REPORT PATH: " + path_HOME_REPORT.Replace(" ", "%");
                         sw_1.WriteLine(writeData);
                     }
 
@@ -741,7 +736,6 @@ namespace FustellatoreBobine
                 // Each entry is the header with its timestamp, then the text, then a separator
                 // line.
                 f_LogText = "LOG CM " + dt.ToString(CURRENT_DATE_AND_HOUR_PATTERN) + newLine + f_LogText + newLine + "========================================================";
-                path = "";
                 dt = DateTime.Now;
                 // One log file per day, named by CURRENT_DATE_PATTERN and appended to.
                 path = path_Log + dt.ToString(CURRENT_DATE_PATTERN) + ".txt";
