@@ -503,7 +503,6 @@ namespace FustellatoreBobine
 
         public void CreateAdvancedSettings()
         {
-            string line;
             string fileContents;
             string[] tmpStringSplit;
 
@@ -530,9 +529,8 @@ namespace FustellatoreBobine
                         // Each setting begins with '_', so splitting on it gives one piece per
                         // setting. Only the key text is checked, and the values are not read here.
                         tmpStringSplit = fileContents.Split('_');
-                        foreach (string privateLine in tmpStringSplit)
+                        foreach (string line in tmpStringSplit)
                         {
-                            line = privateLine;
                             if (line.Contains("DATA PATH"))
                             {
                                 settings_DATA_PATH = true;
