@@ -794,13 +794,11 @@ namespace FustellatoreBobine
             {
                 displayedPlotter = this.secondaryPlotter;
             }
-            XmlDocument tmp_XmlSettaggiTaglio;
             string distYValue;
             string distXValue;
             string speedValue;
             string forceValue;
-            tmp_XmlSettaggiTaglio = new XmlDocument();
-            this.XmlSettaggiTaglio = tmp_XmlSettaggiTaglio;
+            this.XmlSettaggiTaglio = new XmlDocument();
             string xmlPath;
             if (this.double_plotters)
             {
@@ -814,12 +812,11 @@ namespace FustellatoreBobine
             }
             // Load throws if the file is missing or not valid XML, and that exception is not
             // caught here.
-            tmp_XmlSettaggiTaglio.Load(xmlPath);
-            tmp_XmlSettaggiTaglio = this.XmlSettaggiTaglio;
+            this.XmlSettaggiTaglio.Load(xmlPath);
             XmlNode last_child;
             // The entries are the children of the document's last node. Each entry is matched on
             // the text of its own last child, which holds the PDF name without extension.
-            last_child = tmp_XmlSettaggiTaglio.LastChild;
+            last_child = this.XmlSettaggiTaglio.LastChild;
             this.SettaggiTaglioData = last_child;
             this.SettaggioTrovato = false;
             foreach (XmlNode name in last_child.ChildNodes)
@@ -962,7 +959,6 @@ namespace FustellatoreBobine
         public void SalvaSettaggiTaglio(ClassPlotter f_plotter)
         {
             int settaggioIndex;
-            XmlDocument tmp_XmlSettaggiTaglio;
             XmlNode last_child;
             Control currentControl;
             int childNode;
@@ -976,9 +972,8 @@ namespace FustellatoreBobine
             {
                 xmlPath = this.path_HOME_DATA + "SavedSettings.xml";
             }
-            tmp_XmlSettaggiTaglio = new XmlDocument();
-            this.XmlSettaggiTaglio = tmp_XmlSettaggiTaglio;
-            tmp_XmlSettaggiTaglio.Load(xmlPath);
+            this.XmlSettaggiTaglio = new XmlDocument();
+            this.XmlSettaggiTaglio.Load(xmlPath);
             last_child = this.XmlSettaggiTaglio.LastChild;
             this.SettaggiTaglioData = last_child;
             this.SovrascriviSettaggiTaglio = false;
