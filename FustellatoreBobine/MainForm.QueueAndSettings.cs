@@ -961,7 +961,7 @@ namespace FustellatoreBobine
             int settaggioIndex;
             XmlNode last_child;
             Control currentControl;
-            int childNode;
+            int childIndex;
             XmlNode newNode;
             string xmlPath;
             if (this.double_plotters)
@@ -995,21 +995,21 @@ namespace FustellatoreBobine
                 newNode = XmlSettaggiTaglio.CreateNode("element", "Name", "");
                 this.nodo_selezionato = newNode;
                 this.SettaggiTaglioData.AppendChild(newNode);
-                childNode = 0;
+                childIndex = 0;
                 do
                 {
-                    if (childNode == 19)
+                    if (childIndex == 19)
                     {
                         this.nodo_selezionato_settaggio = this.XmlSettaggiTaglio.CreateElement("Name");
                     }
                     else
                     {
-                        this.nodo_selezionato_settaggio = this.XmlSettaggiTaglio.CreateElement(f_plotter.ControlliSettaggiTaglio[childNode].Name);
+                        this.nodo_selezionato_settaggio = this.XmlSettaggiTaglio.CreateElement(f_plotter.ControlliSettaggiTaglio[childIndex].Name);
                     }
                     this.nodo_selezionato.AppendChild(this.nodo_selezionato_settaggio);
-                    childNode += 1;
+                    childIndex += 1;
                 }
-                while (childNode < 20);
+                while (childIndex < 20);
             }
             // Unlike loading, this loop reaches index 19, so the PDF name is always written to the
             // entry.
