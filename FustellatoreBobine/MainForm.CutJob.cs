@@ -518,7 +518,7 @@ namespace FustellatoreBobine
             while (true)
             {
                 while (this.status_cut == 2 && !this.CancelCutJob)
-                    System.Threading.Thread.Sleep(100);
+                    Thread.Sleep(100);
                 string motivo = MotivoStop();
                 if (motivo != null)
                 {
@@ -531,7 +531,7 @@ namespace FustellatoreBobine
                     PointF? mark = CercaBlackmark(p.plotter);
                     for (int i = 0; i < 10 && mark == null && !this.CancelCutJob; i++)
                     {
-                        System.Threading.Thread.Sleep(200);
+                        Thread.Sleep(200);
                         mark = CercaBlackmark(p.plotter);
                     }
                     if (mark == null)
@@ -542,7 +542,7 @@ namespace FustellatoreBobine
                     comandi = ComandiLayout(p, mark.Value.X, mark.Value.Y);
                 }
                 port.Write(comandi);
-                System.Threading.Thread.Sleep(this.cut_delay);
+                Thread.Sleep(this.cut_delay);
                 if (!this.SerieDiTagli)
                 {
                     pdf.CutTestEffettuati++;
@@ -584,11 +584,11 @@ namespace FustellatoreBobine
             {
                 do
                 {
-                    System.Threading.Thread.Sleep(200);
+                    Thread.Sleep(200);
                     this.bwCutJob.ReportProgress(0);
                 }
                 while (PlotterAlLavoro());
-                System.Threading.Thread.Sleep(300);
+                Thread.Sleep(300);
             }
             while (PlotterAlLavoro());
         }
